@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
-using GooglePlayGames;
 
 public class AchievementsManager : MonoBehaviour
 {

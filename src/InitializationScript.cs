@@ -3,7 +3,6 @@ using System.Collections;
 using Assets.Source.DataControl.SettingsData;
 using Prime31;
 using System.Collections.Generic;
-using MiniJSON;
 
 using System;
 using UnityEngine.UI;

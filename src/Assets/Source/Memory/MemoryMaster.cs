@@ -68,9 +68,8 @@ namespace Assets.Source.Memory
                 }
             }
 
-            // A frame rate of exactly 30 falls in none of the branches, so the text keeps its last
-            // colour.
-            if (fps < 30f && fps > 25f)
+            // A frame rate of exactly 30 counts as yellow.
+            if (fps <= 30f && fps > 25f)
             {
                 if (fpsText.color != Color.yellow)
                 {

@@ -1,4 +1,3 @@
-using RoboRyanTron.Unite2017.Events;
 using UnityEngine;
 using Assets.Source.DataControl.CarsData;
 using Assets.Source.DataControl.CarsData.Components;

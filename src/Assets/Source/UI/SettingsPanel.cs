@@ -138,12 +138,11 @@ namespace Assets.Source.UI
         }
 
         /// <summary>
-        /// Moves TOUCHPAD to BUTTONS and BUTTONS to TILT. When the type is TILT, neither branch
-        /// runs.
+        /// Moves TOUCHPAD and TILT to BUTTONS, and BUTTONS to TILT.
         /// </summary>
         public void switchControl()                                                          //Switch Control Scheme
         {
-            if (SettingsDataContainer.instance.inputType == SettingsDataContainer.INPUT_TYPE.TOUCHPAD)
+            if (SettingsDataContainer.instance.inputType == SettingsDataContainer.INPUT_TYPE.TOUCHPAD || SettingsDataContainer.instance.inputType == SettingsDataContainer.INPUT_TYPE.TILT)
             {
                 GAHelper.LogEvent("Controls - Buttons","Tap");
                 // The saved string is the enum member name, written before the in-memory value

@@ -8,7 +8,6 @@ using Assets.Source.Utilities;
 using Assets.Source.UI.Base;
 using Assets.Source.UI.Components;
 using Assets.Source.GarageSystem;
-using Assets.Source.DataControl.World;
 
 namespace Assets.Source.UI.Master
 {
@@ -521,7 +520,7 @@ namespace Assets.Source.UI.Master
 
                     // The city event is chosen by world type. A world type not listed here sends
                     // no city event for this mode.
-                    if (GameDataContainer.instance.worldType == GameDataContainer.WORLD_TYPE.WORLD_01)
+                    if (GameDataContainer.instance.worldType == GameDataContainer.WORLD_TYPE.WORLD_DELHI)
                     {
 
                         GAHelper.LogEvent("Start Delhi - OW", "Tap");
@@ -705,7 +704,7 @@ namespace Assets.Source.UI.Master
 
                     // The two-way city events use the same world-to-city mapping as the one-way
                     // block, with a "- TW" suffix. Unlisted world types send nothing.
-                    if (GameDataContainer.instance.worldType == GameDataContainer.WORLD_TYPE.WORLD_01)
+                    if (GameDataContainer.instance.worldType == GameDataContainer.WORLD_TYPE.WORLD_DELHI)
                 {
 
                         GAHelper.LogEvent("Start Delhi - TW", "Tap");

@@ -10,8 +10,6 @@ using Assets.Source.Game.Race;
 using Assets.Source.UI.Base;
 using Assets.Source.UI.Components;
 using Assets.Source.Utilities;
-using Assets.Source.Vehicles;
-using Assets.Source.Vehicles.AI;
 using Assets.Source.Vehicles.Base;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -1,4 +1,3 @@
-using Assets.Source.DataControl.Core.Pooling;
 using Assets.Source.DataControl.Profile;
 using Assets.Source.Game.Race;
 using Assets.Source.UI.Components;

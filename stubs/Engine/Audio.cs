@@ -1,0 +1,86 @@
+// Stand-in for the Unity engine: AudioClip and AudioSource (no sound device; playback only keeps time).
+namespace UnityEngine
+{
+    /// <summary>
+    /// A sound: only its name and length.
+    /// </summary>
+    public class AudioClip : Object
+    {
+        private int samples;
+        private int frequency;
+
+        public float length { get { return frequency > 0 ? samples / (float)frequency : 0f; } }
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
+        {
+            return new AudioClip { m_name = name, samples = lengthSamples, frequency = frequency };
+        }
+    }
+
+    /// <summary>
+    /// Plays a clip silently: time runs with the frames (1/30 s each, like real audio it ignores
+    /// timeScale) and playback stops at the clip's end unless it loops.
+    /// </summary>
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip { get; set; }
+        public float volume { get; set; } = 1f;
+        public bool playOnAwake { get; set; } = true;
+        public bool loop { get; set; }
+
+        [System.NonSerialized] private bool playing;
+        [System.NonSerialized] private float position;
+        [System.NonSerialized] private AudioClip oneShot;
+
+        public bool isPlaying { get { return playing; } }
+        public float time { get { return position; } }
+
+        /// <summary>
+        /// The clip last given to PlayOneShot (the stand-in's record of what was heard).
+        /// </summary>
+        public AudioClip lastOneShot { get { return oneShot; } }
+
+        public void Play()
+        {
+            position = 0f;
+            playing = clip != null;
+        }
+
+        public void Pause()
+        {
+            playing = false;
+        }
+
+        public void Stop()
+        {
+            playing = false;
+            position = 0f;
+        }
+
+        public void PlayOneShot(AudioClip clip)
+        {
+            oneShot = clip;
+        }
+
+        internal override void enable()
+        {
+            if (playOnAwake && clip != null) Play();
+        }
+
+        internal override void disable()
+        {
+            Stop();
+        }
+
+        internal void advance(float seconds)
+        {
+            if (!playing) return;
+            position += seconds;
+            if (position < clip.length) return;
+            if (loop && clip.length > 0f)
+                position %= clip.length;
+            else
+                Stop();
+        }
+    }
+}

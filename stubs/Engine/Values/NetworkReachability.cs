@@ -1,0 +1,10 @@
+// Stand-in for the Unity engine: NetworkReachability, the kinds of network connection.
+namespace UnityEngine
+{
+    public enum NetworkReachability
+    {
+        NotReachable,
+        ReachableViaCarrierDataNetwork,
+        ReachableViaLocalAreaNetwork
+    }
+}
