@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
@@ -210,19 +209,12 @@ namespace Scenes
             PopUpPanel popUpPanel = popUp.AddComponent<PopUpPanel>();
             popUpPanel.popUpMessageText = SceneKit.text("PopUpMessage", popUp.transform, "");
 
-            popUpPanel.confirmButton = SceneKit.button("ConfirmPaint", popUp.transform,
-                () => popUpPanel.StartCoroutine(closeNextFrame(popUp)));
+            popUpPanel.confirmButton = SceneKit.button("ConfirmPaint", popUp.transform, () => popUp.SetActive(false));
             BuyButton buyButton = popUpPanel.confirmButton.gameObject.AddComponent<BuyButton>();
             buyButton.priceText = SceneKit.text("PaintPrice", buyButton.transform, "0");
 
             SceneKit.button("CancelPaint", popUp.transform, () => popUp.SetActive(false));
             return popUpPanel;
-        }
-
-        static IEnumerator closeNextFrame(GameObject popUp)
-        {
-            yield return null;
-            popUp.SetActive(false);
         }
 
         /// <summary>

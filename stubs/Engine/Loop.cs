@@ -34,6 +34,9 @@ namespace UnityEngine
         /// </summary>
         internal static void reset()
         {
+            // Ends every object as quitting does, so OnDisable lets go of static events.
+            foreach (GameObject go in objects.ToArray())
+                if (go.alive && go.m_transform.m_parent == null) destroyNow(go);
             epoch++;
             buildingAssets = holding = inFrame = false;
             fixedTime = 0;

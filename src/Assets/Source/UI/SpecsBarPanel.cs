@@ -558,6 +558,7 @@ namespace Assets.Source.UI
 			_mappedValue = UtilityMethods.getMappedValue ((float)garageValCurrent, 0f, (float)garageValueMax, 0.0f, 1.0f);
 
 			_applyColor = Color.Lerp (beginColor, endColor, _mappedValue);
+			barFillImage.color = _applyColor;
 
 			// With w = parent width, this works out to x = max × w / 100 − w / 2. For w = 400, max
 			// 0 gives −200 (left edge), 50 gives 0 and 100 gives +200. This assumes a centred
