@@ -19,26 +19,19 @@ namespace UnityEngine
 
     /// <summary>
     /// Plays a clip silently: time runs with the frames (1/30 s each, like real audio it ignores
-    /// timeScale) and playback stops at the clip's end unless it loops.
+    /// timeScale) and playback stops at the clip's end.
     /// </summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
         public bool playOnAwake { get; set; } = true;
-        public bool loop { get; set; }
 
         [System.NonSerialized] private bool playing;
         [System.NonSerialized] private float position;
-        [System.NonSerialized] private AudioClip oneShot;
 
         public bool isPlaying { get { return playing; } }
         public float time { get { return position; } }
-
-        /// <summary>
-        /// The clip last given to PlayOneShot (the stand-in's record of what was heard).
-        /// </summary>
-        public AudioClip lastOneShot { get { return oneShot; } }
 
         public void Play()
         {
@@ -57,9 +50,11 @@ namespace UnityEngine
             position = 0f;
         }
 
+        /// <summary>
+        /// A one-shot plays over the source's clip; with no sound device there is nothing to hear.
+        /// </summary>
         public void PlayOneShot(AudioClip clip)
         {
-            oneShot = clip;
         }
 
         internal override void enable()
@@ -76,11 +71,7 @@ namespace UnityEngine
         {
             if (!playing) return;
             position += seconds;
-            if (position < clip.length) return;
-            if (loop && clip.length > 0f)
-                position %= clip.length;
-            else
-                Stop();
+            if (position >= clip.length) Stop();
         }
     }
 }

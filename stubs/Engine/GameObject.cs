@@ -259,7 +259,7 @@ namespace UnityEngine
         /// </summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            return Loop.startRoutine(this, routine, null);
+            return Loop.startRoutine(this, routine);
         }
 
         /// <summary>
@@ -276,18 +276,9 @@ namespace UnityEngine
             IEnumerator routine;
             try { routine = (IEnumerator)m.Invoke(this, null); }
             catch (TargetInvocationException e) { Loop.report(e.InnerException); return null; }
-            return Loop.startRoutine(this, routine, methodName);
+            return Loop.startRoutine(this, routine);
         }
 
-        /// <summary>
-        /// Stops every coroutine of this script started by that method name.
-        /// </summary>
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine co in Loop.routines.ToArray())
-                if (co.owner == this && co.name == methodName)
-                    Loop.endRoutine(co);
-        }
         #endregion
 
         public static void print(object message)
@@ -303,7 +294,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string name;
         internal bool done;
         internal int frame;
         internal double until;

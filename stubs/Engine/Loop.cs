@@ -212,9 +212,9 @@ namespace UnityEngine
         #endregion
 
         #region Coroutines
-        internal static Coroutine startRoutine(MonoBehaviour owner, IEnumerator routine, string name)
+        internal static Coroutine startRoutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine { owner = owner, routine = routine, name = name };
+            var co = new Coroutine { owner = owner, routine = routine };
             if (advance(co)) routines.Add(co);
             return co;
         }

@@ -20,13 +20,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        internal string m_name;
-
-        public string name { get { return m_name; } }
-    }
-
     /// <summary>
     /// Loads the scenes registered with Host.RegisterScene.
     /// </summary>
@@ -51,11 +44,6 @@ namespace UnityEngine.SceneManagement
             var operation = new AsyncOperation { scene = sceneName, frame = Time.frameCount };
             Loop.loads.Add(operation);
             return operation;
-        }
-
-        public static Scene GetActiveScene()
-        {
-            return new Scene { m_name = Loop.sceneName };
         }
     }
 }

@@ -49,8 +49,6 @@ namespace UnityEngine
         internal static KeyCode pendingKey;
         private static KeyCode keyThisFrame;
         internal static bool mouseHeld;
-        internal static bool pendingMouseDown;
-        private static bool mouseDownThisFrame;
 
         public static Vector3 acceleration { get; internal set; }
         public static Vector3 mousePosition { get; internal set; }
@@ -63,39 +61,26 @@ namespace UnityEngine
             return key != KeyCode.None && key == keyThisFrame;
         }
 
-        public static bool GetKey(KeyCode key)
-        {
-            return GetKeyDown(key);
-        }
-
         public static bool GetMouseButton(int button)
         {
             return button == 0 && mouseHeld;
-        }
-
-        public static bool GetMouseButtonDown(int button)
-        {
-            return button == 0 && mouseDownThisFrame;
         }
 
         internal static void beginFrame()
         {
             keyThisFrame = pendingKey;
             pendingKey = KeyCode.None;
-            mouseDownThisFrame = pendingMouseDown;
-            pendingMouseDown = false;
         }
 
         internal static void endFrame()
         {
             keyThisFrame = KeyCode.None;
-            mouseDownThisFrame = false;
         }
 
         internal static void reset()
         {
             pendingKey = keyThisFrame = KeyCode.None;
-            mouseHeld = pendingMouseDown = mouseDownThisFrame = false;
+            mouseHeld = false;
             acceleration = Vector3.zero;
             mousePosition = Vector3.zero;
         }

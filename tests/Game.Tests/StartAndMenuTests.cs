@@ -25,7 +25,7 @@ namespace Game.Tests
             float filled = indicator.fillAmount;
             game.run("frames 10");
             Assert.True(filled > 0.5f && indicator.fillAmount < filled);
-            Assert.NotEqual(0f, Host.Find("Spinner").transform.localEulerAngles.z);
+            Assert.NotEqual(0f, Host.Find("Spinner").transform.eulerAngles.z);
             game.run("wait 3");
             Assert.Null(Host.Find("Anchor"));
             Assert.Equal("loadingMenu", Host.SceneName);
@@ -228,12 +228,12 @@ namespace Game.Tests
             settings.soundEffectsVolume = 0.4f;
             AudioSource effects = AudioObject.instance.source;
             game.run("click PaintTab", "click PaintSlotButton#2");
-            Assert.Equal("Click", effects.lastOneShot.name);
+            Assert.Equal("Click", effects.clip.name);
             Assert.Equal(0.4f, effects.volume);
             game.run("click BuyPaint", "click ConfirmPaint");
-            Assert.Equal("Purchase", effects.lastOneShot.name);
+            Assert.Equal("Purchase", effects.clip.name);
             game.run("click UpgradesTab", "click UpgradeSpeed");
-            Assert.Equal("Upgrade", effects.lastOneShot.name);
+            Assert.Equal("Upgrade", effects.clip.name);
         }
 
         /// <summary>Play Games boards: local best, rows fill, extra rows clear; a failure hides the dialog.</summary>

@@ -23,11 +23,6 @@ namespace UnityEngine
             write("Error: ", message);
         }
 
-        public static void LogException(Exception exception)
-        {
-            write("Error: ", exception);
-        }
-
         private static void write(string prefix, object message)
         {
             string text = message == null ? "Null" : message.ToString();

@@ -53,18 +53,6 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) { set(key, value); }
         public static void SetString(string key, string value) { set(key, value); }
 
-        public static void DeleteKey(string key)
-        {
-            prefs.Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            prefs.Clear();
-            Save();
-        }
-
         private static void set(string key, object value)
         {
             prefs[key] = value;
