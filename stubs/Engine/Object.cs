@@ -47,14 +47,9 @@ namespace UnityEngine
         #endregion
 
         #region Static API
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Cloner.clone(original, false, Vector3.zero, Quaternion.identity);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return (T)Cloner.clone(original, true, position, rotation);
+            return (T)Cloner.clone(original, position, rotation);
         }
 
         /// <summary>
@@ -100,28 +95,17 @@ namespace UnityEngine
     /// </summary>
     internal static class Cloner
     {
-        internal static Object clone(Object original, bool placed, Vector3 position, Quaternion rotation)
+        internal static Object clone(Object original, Vector3 position, Quaternion rotation)
         {
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            GameObject root = original as GameObject;
-            if (root == null && original is Component)
-                root = ((Component)original).gameObject;
-            if (root == null)
-            {
-                Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-                map[original] = copy;
-                copyFields(original, copy, map);
-                copy.m_name = original.m_name + "(Clone)";
-                return copy;
-            }
-
+            GameObject root = original as GameObject ?? ((Component)original).gameObject;
             var pairs = new List<Component>();
             GameObject cloneRoot = cloneTree(root, null, map, pairs);
             for (int i = 0; i < pairs.Count; i++)
                 copyFields(pairs[i], (Component)map[pairs[i]], map);
             cloneRoot.m_name = root.m_name + "(Clone)";
-            cloneRoot.transform.position = placed ? position : root.transform.position;
-            cloneRoot.transform.rotation = placed ? rotation : root.transform.rotation;
+            cloneRoot.transform.position = position;
+            cloneRoot.transform.rotation = rotation;
             Loop.sync(Loop.subtree(cloneRoot));
             return (Object)map[original];
         }

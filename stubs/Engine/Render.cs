@@ -12,7 +12,7 @@ namespace UnityEngine
 
         internal Material() { }
 
-        public Material(Material source)
+        internal Material(Material source)
         {
             m_name = source.m_name;
             color = source.color;
@@ -41,11 +41,6 @@ namespace UnityEngine
                     ownMaterial = true;
                 }
                 return m_material;
-            }
-            set
-            {
-                m_material = value;
-                ownMaterial = true;
             }
         }
     }

@@ -1,82 +1,74 @@
-// Stand-in for the Unity engine: PlayerPrefs, small saved settings kept in a text file.
+// Stand-in for the Unity engine: PlayerPrefs, small saved settings kept in a file.
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
-using System.Text;
+using System.Text.Json;
 
 namespace UnityEngine
 {
     /// <summary>
-    /// Int, float and string values by key, written through to "PlayerPrefs.txt" in the persistent
-    /// data path on every change, so they survive a restart. One line a key: kind, key and value
-    /// separated by tabs (tabs, line breaks and backslashes escaped).
+    /// Int, float and string values by key, written through to "PlayerPrefs.json" in the
+    /// persistent data path on every change, so they survive a restart.
     /// </summary>
     public static class PlayerPrefs
     {
-        private const string FileName = "PlayerPrefs.txt";
+        /// <summary>
+        /// The file's content: the values by kind.
+        /// </summary>
+        private class Values
+        {
+            public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
+            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
+            public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
+        }
 
-        private static Dictionary<string, object> values;
+        private static Values values;
 
         #region Queries
         public static bool HasKey(string key)
         {
-            return prefs.ContainsKey(key);
+            return prefs.ints.ContainsKey(key) || prefs.floats.ContainsKey(key) || prefs.strings.ContainsKey(key);
         }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
-
-        public static int GetInt(string key, int defaultValue)
+        public static int GetInt(string key, int defaultValue = 0)
         {
-            object value;
-            return prefs.TryGetValue(key, out value) && value is int ? (int)value : defaultValue;
+            int value;
+            return prefs.ints.TryGetValue(key, out value) ? value : defaultValue;
         }
 
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-
-        public static float GetFloat(string key, float defaultValue)
+        public static float GetFloat(string key, float defaultValue = 0f)
         {
-            object value;
-            return prefs.TryGetValue(key, out value) && value is float ? (float)value : defaultValue;
+            float value;
+            return prefs.floats.TryGetValue(key, out value) ? value : defaultValue;
         }
 
-        public static string GetString(string key) { return GetString(key, ""); }
-
-        public static string GetString(string key, string defaultValue)
+        public static string GetString(string key, string defaultValue = "")
         {
-            object value;
-            return prefs.TryGetValue(key, out value) && value is string ? (string)value : defaultValue;
+            string value;
+            return prefs.strings.TryGetValue(key, out value) ? value : defaultValue;
         }
         #endregion
 
         #region Changes
-        public static void SetInt(string key, int value) { set(key, value); }
-        public static void SetFloat(string key, float value) { set(key, value); }
-        public static void SetString(string key, string value) { set(key, value); }
+        /// <summary>
+        /// A key holds one value: setting it as one kind drops it as the others.
+        /// </summary>
+        public static void SetInt(string key, int value) { remove(key); prefs.ints[key] = value; Save(); }
+        public static void SetFloat(string key, float value) { remove(key); prefs.floats[key] = value; Save(); }
+        public static void SetString(string key, string value) { remove(key); prefs.strings[key] = value; Save(); }
 
-        private static void set(string key, object value)
+        private static void remove(string key)
         {
-            prefs[key] = value;
-            Save();
+            prefs.ints.Remove(key);
+            prefs.floats.Remove(key);
+            prefs.strings.Remove(key);
         }
         #endregion
 
         #region File
-        /// <summary>
-        /// Writes every value to the file.
-        /// </summary>
         public static void Save()
         {
-            StringBuilder text = new StringBuilder();
-            foreach (KeyValuePair<string, object> pair in prefs)
-            {
-                string kind = pair.Value is int ? "int" : pair.Value is float ? "float" : "string";
-                string value = pair.Value is float
-                    ? ((float)pair.Value).ToString("R", CultureInfo.InvariantCulture)
-                    : System.Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
-                text.Append(kind).Append('\t').Append(escape(pair.Key)).Append('\t').Append(escape(value)).Append('\n');
-            }
             Directory.CreateDirectory(StubSettings.PersistentDataPath);
-            File.WriteAllText(filePath, text.ToString());
+            File.WriteAllText(filePath, JsonSerializer.Serialize(prefs));
         }
 
         /// <summary>
@@ -89,60 +81,17 @@ namespace UnityEngine
 
         private static string filePath
         {
-            get { return Path.Combine(StubSettings.PersistentDataPath, FileName); }
+            get { return Path.Combine(StubSettings.PersistentDataPath, "PlayerPrefs.json"); }
         }
 
-        private static Dictionary<string, object> prefs
+        private static Values prefs
         {
             get
             {
                 if (values == null)
-                    values = load();
+                    values = File.Exists(filePath) ? JsonSerializer.Deserialize<Values>(File.ReadAllText(filePath)) : new Values();
                 return values;
             }
-        }
-
-        private static Dictionary<string, object> load()
-        {
-            Dictionary<string, object> loaded = new Dictionary<string, object>();
-            if (!File.Exists(filePath))
-                return loaded;
-            foreach (string line in File.ReadAllLines(filePath))
-            {
-                string[] parts = line.Split('\t');
-                if (parts.Length != 3)
-                    continue;
-                string key = unescape(parts[1]);
-                string value = unescape(parts[2]);
-                if (parts[0] == "int")
-                    loaded[key] = int.Parse(value, CultureInfo.InvariantCulture);
-                else if (parts[0] == "float")
-                    loaded[key] = float.Parse(value, CultureInfo.InvariantCulture);
-                else
-                    loaded[key] = value;
-            }
-            return loaded;
-        }
-
-        private static string escape(string text)
-        {
-            return text.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r");
-        }
-
-        private static string unescape(string text)
-        {
-            StringBuilder result = new StringBuilder();
-            for (int i = 0; i < text.Length; i++)
-            {
-                char c = text[i];
-                if (c == '\\' && i + 1 < text.Length)
-                {
-                    char next = text[++i];
-                    c = next == 't' ? '\t' : next == 'n' ? '\n' : next == 'r' ? '\r' : next;
-                }
-                result.Append(c);
-            }
-            return result.ToString();
         }
         #endregion
     }

@@ -1,13 +1,11 @@
-// Stand-in for the Unity engine: Texture, an image's name and size (nothing is drawn).
+// Stand-in for the Unity engine: Texture, an image known by its name (nothing is drawn).
 namespace UnityEngine
 {
     /// <summary>
-    /// An image: only its name and size are kept.
+    /// An image: only its name is kept.
     /// </summary>
     public class Texture
     {
         public string name { get; set; }
-        public int width { get; protected set; }
-        public int height { get; protected set; }
     }
 }

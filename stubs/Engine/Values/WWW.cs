@@ -11,7 +11,6 @@ namespace UnityEngine
     /// </summary>
     public class WWW
     {
-        private readonly string _url;
         private readonly string _name = "";
         private readonly byte[] _bytes = new byte[0];
         private readonly string _error = "404 Not Found";
@@ -19,7 +18,6 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            _url = url;
             Uri uri;
             if (!Uri.TryCreate(url, UriKind.Absolute, out uri))
                 return;
@@ -32,14 +30,12 @@ namespace UnityEngine
             }
         }
 
-        public string url { get { return _url; } }
         public bool isDone { get { return true; } }
 
         /// <summary>
         /// Null on success, "404 Not Found" when the folder holds no such file.
         /// </summary>
         public string error { get { return _error; } }
-        public byte[] bytes { get { return _bytes; } }
         public string text { get { return Encoding.UTF8.GetString(_bytes); } }
 
         /// <summary>
