@@ -18,8 +18,6 @@ namespace UnityEngine
         [NonSerialized] internal bool kept;
         [NonSerialized] internal readonly bool isAsset = Loop.buildingAssets;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name) : this(name, true) { }
 
         internal GameObject(string name, bool withTransform)
@@ -113,48 +111,6 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(c)) return c;
             return null;
         }
-
-        public T[] GetComponents<T>()
-        {
-            var found = new List<T>();
-            foreach (Component c in components)
-                if (c is T) found.Add((T)(object)c);
-            return found.ToArray();
-        }
-
-        public T GetComponentInChildren<T>()
-        {
-            T[] all = GetComponentsInChildren<T>(false);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
-        /// <summary>
-        /// Depth first from this object; inactive objects only when includeInactive.
-        /// </summary>
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            var found = new List<T>();
-            collect(this, includeInactive, found);
-            return found.ToArray();
-        }
-
-        private static void collect<T>(GameObject go, bool includeInactive, List<T> found)
-        {
-            if (!includeInactive && !go.activeInHierarchy) return;
-            found.AddRange(go.GetComponents<T>());
-            foreach (Transform child in go.m_transform.children)
-                collect(child.gameObject, includeInactive, found);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = m_transform; t != null; t = t.m_parent)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default(T);
-        }
         #endregion
     }
 
@@ -173,10 +129,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return m_gameObject.GetComponentInParent<T>(); }
 
         #region Life cycle hooks
         internal virtual bool isEnabled { get { return true; } }

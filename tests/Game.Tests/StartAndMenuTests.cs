@@ -224,6 +224,9 @@ namespace Game.Tests
             Host.Wait(music.clip.length - music.time + 0.5f);
             Assert.True(music.isPlaying);
             Assert.True(music.time < 0.5f);
+            music.GetComponent<AudioPlayer>().play = false;
+            game.run("frames 1");
+            Assert.False(music.isPlaying);
             game.run("click Play", "wait 5", "click Delhi", "click OneWay", "frames 10");
             settings.soundEffectsVolume = 0.4f;
             AudioSource effects = AudioObject.instance.source;
