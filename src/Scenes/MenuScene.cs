@@ -121,28 +121,16 @@ namespace Scenes
         {
             GameObject oneWayPanel = SceneKit.panel("OneWayLeaderboard", canvas, false);
             GPGLeaderboardOneWay oneWay = oneWayPanel.AddComponent<GPGLeaderboardOneWay>();
-            oneWay.playerRank = new Text[leaderboardRows];
-            oneWay.playerName = new Text[leaderboardRows];
-            oneWay.score = new Text[leaderboardRows];
-            for (int i = 0; i < leaderboardRows; i++)
-            {
-                oneWay.playerRank[i] = SceneKit.text("OneWayRank" + (i + 1), oneWayPanel.transform, "");
-                oneWay.playerName[i] = SceneKit.text("OneWayName" + (i + 1), oneWayPanel.transform, "");
-                oneWay.score[i] = SceneKit.text("OneWayScore" + (i + 1), oneWayPanel.transform, "");
-            }
+            oneWay.playerRank = rows("OneWayRank", oneWayPanel.transform, leaderboardRows);
+            oneWay.playerName = rows("OneWayName", oneWayPanel.transform, leaderboardRows);
+            oneWay.score = rows("OneWayScore", oneWayPanel.transform, leaderboardRows);
             oneWay.playerScore = SceneKit.text("OneWayPlayerScore", oneWayPanel.transform, "");
 
             GameObject twoWayPanel = SceneKit.panel("TwoWayLeaderboard", canvas, false);
             GPGLeaderboardTwoWay twoWay = twoWayPanel.AddComponent<GPGLeaderboardTwoWay>();
-            twoWay.playerRank = new Text[leaderboardRows];
-            twoWay.playerName = new Text[leaderboardRows];
-            twoWay.score = new Text[leaderboardRows];
-            for (int i = 0; i < leaderboardRows; i++)
-            {
-                twoWay.playerRank[i] = SceneKit.text("TwoWayRank" + (i + 1), twoWayPanel.transform, "");
-                twoWay.playerName[i] = SceneKit.text("TwoWayName" + (i + 1), twoWayPanel.transform, "");
-                twoWay.score[i] = SceneKit.text("TwoWayScore" + (i + 1), twoWayPanel.transform, "");
-            }
+            twoWay.playerRank = rows("TwoWayRank", twoWayPanel.transform, leaderboardRows);
+            twoWay.playerName = rows("TwoWayName", twoWayPanel.transform, leaderboardRows);
+            twoWay.score = rows("TwoWayScore", twoWayPanel.transform, leaderboardRows);
             twoWay.playerScore = SceneKit.text("TwoWayPlayerScore", twoWayPanel.transform, "");
 
             SceneKit.button("OneWayBoard", canvas, () => {
@@ -158,15 +146,9 @@ namespace Scenes
 
             GameObject cityPanel = SceneKit.panel("CityLeaderboard", canvas, true);
             ServerLeaderboard city = cityPanel.AddComponent<ServerLeaderboard>();
-            city.cityRank = new Text[cityRows];
-            city.cityNames = new Text[cityRows];
-            city.cityScore = new Text[cityRows];
-            for (int i = 0; i < cityRows; i++)
-            {
-                city.cityRank[i] = SceneKit.text("CityRank" + (i + 1), cityPanel.transform, "");
-                city.cityNames[i] = SceneKit.text("CityName" + (i + 1), cityPanel.transform, "");
-                city.cityScore[i] = SceneKit.text("CityScore" + (i + 1), cityPanel.transform, "");
-            }
+            city.cityRank = rows("CityRank", cityPanel.transform, cityRows);
+            city.cityNames = rows("CityName", cityPanel.transform, cityRows);
+            city.cityScore = rows("CityScore", cityPanel.transform, cityRows);
 
             SceneKit.button("CityOneWay", canvas, () => {
                 city.ModeSelection("oneWay");
@@ -176,6 +158,19 @@ namespace Scenes
                 city.ModeSelection("twoWay");
                 city.TwoWayButton();
             });
+        }
+
+        /// <summary>
+        /// One column of a leaderboard: empty texts named prefix1, prefix2, ...
+        /// </summary>
+        private static Text[] rows(string prefix, Transform panel, int count)
+        {
+            Text[] texts = new Text[count];
+            for (int i = 0; i < count; i++)
+            {
+                texts[i] = SceneKit.text(prefix + (i + 1), panel, "");
+            }
+            return texts;
         }
 
         #endregion

@@ -9,7 +9,6 @@ using Assets.Source.Native;
 using Assets.Source.UI.Master;
 using Assets.Source.UI.Screens;
 using Assets.Source.Vehicles.Base;
-using Assets.Source.Vehicles.Components;
 
 namespace Scenes
 {
@@ -119,19 +118,8 @@ namespace Scenes
             car.AddComponent<BoxCollider>().size = new Vector3(2f, 1.5f, 4.5f);
 
             BasePlayerCar playerCar = car.AddComponent<BasePlayerCar>();
-            playerCar.wheelsAnchors = new WheelsAnchors();
-            playerCar.wheelsAnchors.frontLeft = wheelPoint("WheelFL", car.transform, -0.9f, 1.4f);
-            playerCar.wheelsAnchors.frontRight = wheelPoint("WheelFR", car.transform, 0.9f, 1.4f);
-            playerCar.wheelsAnchors.rearLeft = wheelPoint("WheelRL", car.transform, -0.9f, -1.4f);
-            playerCar.wheelsAnchors.rearRight = wheelPoint("WheelRR", car.transform, 0.9f, -1.4f);
+            playerCar.wheelsAnchors = SceneKit.wheelsAnchors(car.transform, 0.9f, 1.4f);
             return playerCar;
-        }
-
-        private static Transform wheelPoint(string name, Transform car, float x, float z)
-        {
-            Transform point = SceneKit.node(name, car).transform;
-            point.localPosition = new Vector3(x, 0.35f, z);
-            return point;
         }
 
         private static void buildRaceUi(Transform canvas, GameObject controlsPanel)

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using Assets.Source.Vehicles.Components;
 
 namespace Scenes
 {
@@ -85,6 +86,27 @@ namespace Scenes
             return node(name, parent).AddComponent<T>();
         }
 
+        /// <summary>
+        /// The four wheel points of a car, "WheelFL", "WheelFR", "WheelRL" and "WheelRR", x to
+        /// each side of it and z to its front and back.
+        /// </summary>
+        public static WheelsAnchors wheelsAnchors(Transform car, float x, float z)
+        {
+            WheelsAnchors anchors = new WheelsAnchors();
+            anchors.frontLeft = wheelPoint("WheelFL", car, -x, z);
+            anchors.frontRight = wheelPoint("WheelFR", car, x, z);
+            anchors.rearLeft = wheelPoint("WheelRL", car, -x, -z);
+            anchors.rearRight = wheelPoint("WheelRR", car, x, -z);
+            return anchors;
+        }
+
         #endregion
+
+        private static Transform wheelPoint(string name, Transform car, float x, float z)
+        {
+            Transform point = node(name, car).transform;
+            point.localPosition = new Vector3(x, 0.35f, z);
+            return point;
+        }
     }
 }

@@ -295,19 +295,8 @@ namespace Scenes
             GarageCar garageCar = car.AddComponent<GarageCar>();
             garageCar.bodyMeshObject = SceneKit.add<MeshRenderer>("Body", car.transform);
             garageCar.partsParentTransform = SceneKit.node("Parts", car.transform).transform;
-            garageCar.wheelsAnchors = new WheelsAnchors();
-            garageCar.wheelsAnchors.frontLeft = wheelAnchor("WheelFL", car.transform, -0.8f, 1.3f);
-            garageCar.wheelsAnchors.frontRight = wheelAnchor("WheelFR", car.transform, 0.8f, 1.3f);
-            garageCar.wheelsAnchors.rearLeft = wheelAnchor("WheelRL", car.transform, -0.8f, -1.3f);
-            garageCar.wheelsAnchors.rearRight = wheelAnchor("WheelRR", car.transform, 0.8f, -1.3f);
+            garageCar.wheelsAnchors = SceneKit.wheelsAnchors(car.transform, 0.8f, 1.3f);
             return car;
-        }
-
-        private static Transform wheelAnchor(string name, Transform parent, float x, float z)
-        {
-            Transform anchor = SceneKit.node(name, parent).transform;
-            anchor.localPosition = new Vector3(x, 0.35f, z);
-            return anchor;
         }
 
         /// <summary>
