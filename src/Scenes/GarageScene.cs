@@ -42,7 +42,6 @@ namespace Scenes
             GameObject garagePanel = SceneKit.panel("GaragePanel", root.transform, false);
 
             buildLocationPanel(locationPanel, gameTypePanel);
-            buildGameTypePanel(gameTypePanel, garagePanel);
 
             // Car choice.
             SceneKit.button("NextCar", garagePanel.transform, () => uiMaster.switchCar(1));
@@ -56,6 +55,7 @@ namespace Scenes
             SceneKit.button("PaintTab", garagePanel.transform, () => showTab(tabs, paintPanel.gameObject));
             SceneKit.button("WheelsTab", garagePanel.transform, () => showTab(tabs, wheelsPanel.gameObject));
             SceneKit.button("UpgradesTab", garagePanel.transform, () => showTab(tabs, upgradesPanel.gameObject));
+            buildGameTypePanel(gameTypePanel, garagePanel, tabs);
 
             buildSpecsBarPanel(garagePanel.transform);
 
@@ -97,7 +97,7 @@ namespace Scenes
         /// <summary>
         /// Each city button chooses its city, then leaves for the game-type panel.
         /// </summary>
-        static void buildLocationPanel(GameObject locationPanel, GameObject gameTypePanel)
+        private static void buildLocationPanel(GameObject locationPanel, GameObject gameTypePanel)
         {
             LocationPanel location = locationPanel.AddComponent<LocationPanel>();
             string[] names = { "Delhi", "Mumbai", "Bengaluru", "Chennai", "Kolkata", "Pune", "Hyderabad" };
@@ -120,16 +120,22 @@ namespace Scenes
             SceneKit.button("Achievements", locationPanel.transform, location.ShowAchivement);
         }
 
-        static void buildGameTypePanel(GameObject gameTypePanel, GameObject garagePanel)
+        /// <summary>
+        /// Each mode opens the garage on the paint tab, as UiMaster.loadPanels does, which resets
+        /// the selections to the saved car and paint.
+        /// </summary>
+        private static void buildGameTypePanel(GameObject gameTypePanel, GameObject garagePanel, GameObject[] tabs)
         {
             SceneKit.button("OneWay", gameTypePanel.transform, () => {
                 GameDataContainer.instance.gameType = GameDataContainer.GAME_TYPE.ONE_WAY;
                 gameTypePanel.SetActive(false);
+                showTab(tabs, tabs[0]);
                 garagePanel.SetActive(true);
             });
             SceneKit.button("TwoWay", gameTypePanel.transform, () => {
                 GameDataContainer.instance.gameType = GameDataContainer.GAME_TYPE.TWO_WAYS;
                 gameTypePanel.SetActive(false);
+                showTab(tabs, tabs[0]);
                 garagePanel.SetActive(true);
             });
         }
@@ -137,7 +143,7 @@ namespace Scenes
         /// <summary>
         /// One button a wheel set of the catalogue.
         /// </summary>
-        static WheelsPanel buildWheelsPanel(Transform parent)
+        private static WheelsPanel buildWheelsPanel(Transform parent)
         {
             WheelsPanel wheelsPanel = SceneKit.panel("WheelsPanel", parent, false).AddComponent<WheelsPanel>();
             int count = SharedAssets.carsResources.wheelsDataSlots.Length;
@@ -149,7 +155,7 @@ namespace Scenes
             return wheelsPanel;
         }
 
-        static UpgradesPanel buildUpgradesPanel(Transform parent)
+        private static UpgradesPanel buildUpgradesPanel(Transform parent)
         {
             UpgradesPanel upgradesPanel = SceneKit.panel("UpgradesPanel", parent, false).AddComponent<UpgradesPanel>();
             upgradeButton("UpgradeSpeed", "SpeedPrice", UpgradeButton.UPGRADE_TYPE.SPEED, upgradesPanel.transform);
@@ -158,14 +164,14 @@ namespace Scenes
             return upgradesPanel;
         }
 
-        static void upgradeButton(string name, string priceName, UpgradeButton.UPGRADE_TYPE type, Transform parent)
+        private static void upgradeButton(string name, string priceName, UpgradeButton.UPGRADE_TYPE type, Transform parent)
         {
             UpgradeButton button = SceneKit.button(name, parent, null).gameObject.AddComponent<UpgradeButton>();
             button.upgradeType = type;
             button.priceText = SceneKit.text(priceName, button.transform, "0");
         }
 
-        static void buildSpecsBarPanel(Transform parent)
+        private static void buildSpecsBarPanel(Transform parent)
         {
             SpecsBarPanel specs = SceneKit.panel("SpecsBarPanel", parent, true).AddComponent<SpecsBarPanel>();
 
@@ -191,7 +197,7 @@ namespace Scenes
         /// <summary>
         /// The marker's place along the bar is worked out from the bar's width.
         /// </summary>
-        static RectTransform barParent(string name, Transform parent)
+        private static RectTransform barParent(string name, Transform parent)
         {
             RectTransform bar = SceneKit.panel(name, parent, true).GetComponent<RectTransform>();
             bar.sizeDelta = new Vector2(400f, 20f);
@@ -200,10 +206,10 @@ namespace Scenes
 
         /// <summary>
         /// The paint purchase pop-up: its confirm is the paint BuyButton, and both of its buttons
-        /// close it. A tap runs the Button's listeners before the BuyButton, which would not run
-        /// once its pop-up were hidden, so the confirm closes the pop-up in the next frame.
+        /// close it. The receivers of a tap are chosen before any runs, so the BuyButton still
+        /// gets the confirm's tap after the Button's listener has hidden the pop-up.
         /// </summary>
-        static PopUpPanel buildPaintPopUp(Transform parent)
+        private static PopUpPanel buildPaintPopUp(Transform parent)
         {
             GameObject popUp = SceneKit.panel("PaintPopUp", parent, false);
             PopUpPanel popUpPanel = popUp.AddComponent<PopUpPanel>();
@@ -220,7 +226,7 @@ namespace Scenes
         /// <summary>
         /// The others are hidden first, so only the shown panel reports its enabling.
         /// </summary>
-        static void showTab(GameObject[] tabs, GameObject shown)
+        private static void showTab(GameObject[] tabs, GameObject shown)
         {
             foreach (GameObject tab in tabs)
             {

@@ -54,6 +54,23 @@ namespace Scenes
             introBackButton.exitPopUp = buildExitPopUp(canvas, introBackButton);
         }
 
+        /// <summary>
+        /// A Play Games board on its panel: rank, name and score rows and the local best.
+        /// </summary>
+        internal static GPGLeaderboardOneWay oneWayBoard(GameObject panel)
+        {
+            GPGLeaderboardOneWay board = panel.AddComponent<GPGLeaderboardOneWay>();
+            columns("OneWay", panel.transform, out board.playerRank, out board.playerName, out board.score, out board.playerScore);
+            return board;
+        }
+
+        internal static GPGLeaderboardTwoWay twoWayBoard(GameObject panel)
+        {
+            GPGLeaderboardTwoWay board = panel.AddComponent<GPGLeaderboardTwoWay>();
+            columns("TwoWay", panel.transform, out board.playerRank, out board.playerName, out board.score, out board.playerScore);
+            return board;
+        }
+
         #endregion
 
         #region PrivateMethods
@@ -120,18 +137,10 @@ namespace Scenes
         private static void buildLeaderboards(Transform canvas)
         {
             GameObject oneWayPanel = SceneKit.panel("OneWayLeaderboard", canvas, false);
-            GPGLeaderboardOneWay oneWay = oneWayPanel.AddComponent<GPGLeaderboardOneWay>();
-            oneWay.playerRank = rows("OneWayRank", oneWayPanel.transform, leaderboardRows);
-            oneWay.playerName = rows("OneWayName", oneWayPanel.transform, leaderboardRows);
-            oneWay.score = rows("OneWayScore", oneWayPanel.transform, leaderboardRows);
-            oneWay.playerScore = SceneKit.text("OneWayPlayerScore", oneWayPanel.transform, "");
+            GPGLeaderboardOneWay oneWay = oneWayBoard(oneWayPanel);
 
             GameObject twoWayPanel = SceneKit.panel("TwoWayLeaderboard", canvas, false);
-            GPGLeaderboardTwoWay twoWay = twoWayPanel.AddComponent<GPGLeaderboardTwoWay>();
-            twoWay.playerRank = rows("TwoWayRank", twoWayPanel.transform, leaderboardRows);
-            twoWay.playerName = rows("TwoWayName", twoWayPanel.transform, leaderboardRows);
-            twoWay.score = rows("TwoWayScore", twoWayPanel.transform, leaderboardRows);
-            twoWay.playerScore = SceneKit.text("TwoWayPlayerScore", twoWayPanel.transform, "");
+            GPGLeaderboardTwoWay twoWay = twoWayBoard(twoWayPanel);
 
             SceneKit.button("OneWayBoard", canvas, () => {
                 twoWayPanel.SetActive(false);
@@ -158,6 +167,14 @@ namespace Scenes
                 city.ModeSelection("twoWay");
                 city.TwoWayButton();
             });
+        }
+
+        private static void columns(string mode, Transform panel, out Text[] ranks, out Text[] names, out Text[] scores, out Text playerScore)
+        {
+            ranks = rows(mode + "Rank", panel, leaderboardRows);
+            names = rows(mode + "Name", panel, leaderboardRows);
+            scores = rows(mode + "Score", panel, leaderboardRows);
+            playerScore = SceneKit.text(mode + "PlayerScore", panel, "");
         }
 
         /// <summary>

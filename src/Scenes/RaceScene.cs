@@ -1,6 +1,8 @@
 using UnityEngine;
+using UnityEngine.Events;
 using Assets.Source.Audio.Components;
 using Assets.Source.Containers;
+using Assets.Source.DataControl.GameData;
 using Assets.Source.Game.Components;
 using Assets.Source.Game.Race;
 using Assets.Source.Game.Scenes;
@@ -138,7 +140,6 @@ namespace Scenes
             ui.overtakesScore = SceneKit.text("OvertakesScore", dashboard.transform, "0");
             ui.oppositeDirTime = SceneKit.text("OppositeDirTime", dashboard.transform, "0");
             ui.oppositeDirScore = SceneKit.text("OppositeDirScore", dashboard.transform, "0");
-            ui.scoreText = SceneKit.text("Score", dashboard.transform, "0");
             // UiRaceMaster shows the mode's best score here.
             ui.totalScoreText = SceneKit.text("BestScore", dashboard.transform, "0.00");
 
@@ -199,6 +200,10 @@ namespace Scenes
             // Each hidden panel holds a title, so `show` tells when it is open.
             ui.leaderboardPanel = SceneKit.panel("LeaderboardPanel", parent, false);
             SceneKit.text("LeaderboardTitle", ui.leaderboardPanel.transform, "Leaderboard");
+            // The Play Games board of the race's mode, as the menu builds it.
+            UnityAction loadLeaderboard = GameDataContainer.instance.gameType == GameDataContainer.GAME_TYPE.TWO_WAYS
+                ? (UnityAction)MenuScene.twoWayBoard(ui.leaderboardPanel).TwoWayButton
+                : MenuScene.oneWayBoard(ui.leaderboardPanel).OneWayButton;
             ui.feedbackPanel = SceneKit.panel("FeedbackPanel", parent, false);
             SceneKit.text("FeedbackTitle", ui.feedbackPanel.transform, "Feedback");
             ui.noNetworkPopup = SceneKit.panel("NoNetworkPopUp", parent, false);
@@ -212,6 +217,7 @@ namespace Scenes
                 else
                 {
                     ui.leaderboardPanel.SetActive(true);
+                    loadLeaderboard();
                 }
             });
             SceneKit.button("Feedback", parent, () => ui.feedbackPanel.SetActive(true));

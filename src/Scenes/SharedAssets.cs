@@ -233,11 +233,6 @@ namespace Scenes
             audio.purchaseSound = clip("Purchase", 1f);
             audio.buttonClickSound = clip("Click", 0.5f);
             audio.upgradeClickSound = clip("Upgrade", 1f);
-            audio.engineSound = clip("Engine", 2f);
-            audio.crashSounds = new AudioClip[] { clip("Crash 1", 1.5f), clip("Crash 2", 2f) };
-            audio.hitSound = clip("Hit", 1f);
-            audio.gearShiftSound = clip("Gear Shift", 0.5f);
-            audio.skidSound = clip("Skid", 1.5f);
             return audio;
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: AudioClip and AudioSource (no sound device; playback only keeps time).
+// Stand-in for the Unity engine: AudioClip and AudioSource (no sound device; playback keeps time and is reported).
 namespace UnityEngine
 {
     /// <summary>
@@ -37,6 +37,7 @@ namespace UnityEngine
         {
             position = 0f;
             playing = clip != null;
+            if (playing) Debug.Log("Music: " + clip.name + " at volume " + volume);
         }
 
         public void Pause()
@@ -51,10 +52,11 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// A one-shot plays over the source's clip; with no sound device there is nothing to hear.
+        /// A one-shot plays over the source's clip; with no sound device it is only reported.
         /// </summary>
         public void PlayOneShot(AudioClip clip)
         {
+            Debug.Log("Sound: " + clip.name + " at volume " + volume);
         }
 
         internal override void enable()

@@ -68,9 +68,8 @@ namespace UnityEngine
         internal Component addComponent(Type type)
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type required in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (required != null && GetComponent(required) == null)
-                        addComponent(required);
+                if (GetComponent(r.m_Type0) == null)
+                    addComponent(r.m_Type0);
             if (type == typeof(RectTransform))
                 return m_transform as RectTransform ?? replaceTransform();
             var c = (Component)Activator.CreateInstance(type, true);
@@ -128,10 +127,8 @@ namespace UnityEngine
         public Transform transform { get { return m_gameObject.m_transform; } }
 
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
 
         #region Life cycle hooks
-        internal virtual bool isEnabled { get { return true; } }
         internal virtual void awake() { }
         internal virtual void enable() { }
         internal virtual void disable() { }
@@ -139,27 +136,11 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A component that can be switched on and off.
+    /// A component that stays enabled: nothing in the game switches one off.
     /// </summary>
     public class Behaviour : Component
     {
-        private bool m_Enabled = true;
-
-        /// <summary>
-        /// Switching it calls OnEnable / OnDisable when the object is active.
-        /// </summary>
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set
-            {
-                if (m_Enabled == value) return;
-                m_Enabled = value;
-                Loop.sync(new List<Component> { this });
-            }
-        }
-
-        internal override bool isEnabled { get { return m_Enabled; } }
+        public bool enabled { get { return true; } }
     }
 
     /// <summary>

@@ -96,16 +96,15 @@ namespace UnityEngine
                     if (!c.alive) continue;
                     active = c.m_gameObject.activeInHierarchy;
                 }
-                bool on = active && c.isEnabled;
-                if (on == c.on) continue;
-                c.on = on;
-                if (on)
+                if (active == c.on) continue;
+                c.on = active;
+                if (active)
                 {
                     c.enable();
                 }
                 else
                 {
-                    if (!active) stopRoutines(c);
+                    stopRoutines(c);
                     c.disable();
                 }
             }

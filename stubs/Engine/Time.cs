@@ -6,6 +6,9 @@ namespace UnityEngine
     /// </summary>
     public static class Time
     {
+        /// <summary>
+        /// Scaled game time at the start of this frame.
+        /// </summary>
         internal static double now;
         internal static bool inFixed;
         private static float frameDelta = Loop.step;
@@ -17,11 +20,6 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
-
-        /// <summary>
-        /// Scaled game time at the start of this frame.
-        /// </summary>
-        public static float time { get { return (float)now; } }
 
         internal static void beginFrame()
         {

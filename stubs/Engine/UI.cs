@@ -22,13 +22,13 @@ namespace UnityEngine.UI
     [RequireComponent(typeof(RectTransform))]
     public class Image : Graphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
+        public enum Type { Filled }
+        public enum FillMethod { Horizontal }
 
         private float m_FillAmount = 1f;
 
         public Type type { get; set; }
-        public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
+        public FillMethod fillMethod { get; set; }
         public bool fillClockwise { get; set; } = true;
 
         /// <summary>

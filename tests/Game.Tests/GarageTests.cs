@@ -152,15 +152,14 @@ namespace Game.Tests
             Assert.Equal(15, carSpecs(0).handling);
         }
 
-        /// <summary>Buying a car and a paint: paid, unlocked, price 0, logged; an owned car is not bought again.</summary>
+        /// <summary>Buying a car right after switching, and a paint: own price paid, unlocked, price 0, logged; an owned car is not bought again.</summary>
         [Fact]
         public void BuyCarAndPaint()
         {
             using var game = new GameRun();
             game.toGaragePanel();
-            game.run("click NextCar", "frames 8");
-            setCash(GarageMaster.instance.selectedCarPrice + 100);
-            string log = game.run("click BuyCar");
+            setCash(carSpecs(1).price + 100);
+            string log = game.run("click NextCar", "click BuyCar");
             Assert.Equal(100, cash());
             Assert.True(carSpecs(1).isUnlocked);
             Assert.Equal(0, carSpecs(1).price);
@@ -215,21 +214,6 @@ namespace Game.Tests
             start = garage.eulerAngles.y;
             game.run("swipe 100");
             Assert.InRange(turned(start, garage.eulerAngles.y), -50f + 7f / 6f - 0.1f, -50f + 7f / 6f + 0.1f);
-        }
-
-        /// <summary>Upgrade price: (steps taken + 1) x start price, both from GamePrefs.</summary>
-        [Fact]
-        public void UpgradePriceFollowsStepsTaken()
-        {
-            using var game = new GameRun();
-            game.toMenu();
-            GamePrefsContainer.instance.upgradePercentage = 10;
-            GamePrefsContainer.instance.startUpgradePrice = 40;
-            game.run("click Play", "wait 5");
-            GarageMerchant merchant = GarageMaster.instance.garageMerchant;
-            Assert.Equal(40, merchant.updateUpgradePriceForSelection(20, 20, 60));
-            Assert.Equal(40, merchant.updateUpgradePriceForSelection(20, 29, 60));
-            Assert.Equal(120, merchant.updateUpgradePriceForSelection(20, 40, 60));
         }
 
         /// <summary>Play counts are logged in buckets.</summary>

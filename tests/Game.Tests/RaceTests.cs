@@ -7,6 +7,7 @@ using Assets.Source.DataControl.Profile;
 using Assets.Source.DataControl.SettingsData;
 using Assets.Source.DataControl.VehiclesData;
 using Assets.Source.Game.Race;
+using Assets.Source.GarageSystem;
 using Assets.Source.InputControl.Base;
 using Assets.Source.Vehicles.Base;
 using Assets.Source.Vehicles.TrafficCars;
@@ -43,7 +44,7 @@ namespace Game.Tests
             Assert.Equal("menu", Host.SceneName);
         }
 
-        /// <summary>Job 18: start saves and logs car and paint; the race car takes them.</summary>
+        /// <summary>Job 18: start saves and logs car and paint; the race car takes them; the garage reopens on them, a locked paint on 0, with one merchant.</summary>
         [Fact]
         public void StartRaceHandsTheChoiceToTheRace()
         {
@@ -59,6 +60,11 @@ namespace Game.Tests
             Assert.Equal("Audi", player().name);
             Assert.Equal(catalogue().paintDataSlots[3].paintObject.garagePaintColor,
                          player().GetComponent<MeshRenderer>().material.color);
+
+            printed = game.run("click Pause", "click Cities", "wait 5", "click Delhi", "click OneWay", "frames 10", "click BuyCar");
+            Assert.Equal(1, GarageMaster.instance.carSelectionIndex);
+            Assert.Equal(0, GarageMaster.instance.paintSelectionIndex);
+            Assert.Equal(2, printed.Split("ReceiveBuyRequest").Length);
         }
 
         /// <summary>Job 20: purchases and upgrades reload; car prices follow GetCarValues.</summary>
@@ -194,20 +200,25 @@ namespace Game.Tests
             Assert.Equal(0f, settings().soundEffectsVolume);
             game.run("pause off");
             Assert.Equal(0f, Time.timeScale);
+            game.run("click Resume");
+            Assert.Equal(1f, Time.timeScale);
             crash();
             game.run("pause on", "pause off");
             Assert.Equal(1f, Time.timeScale);
         }
 
-        /// <summary>Job 25: Escape closes each game-over panel, then goes to the garage.</summary>
+        /// <summary>Job 25: the mode's leaderboard; Escape closes each game-over panel, then goes to the garage.</summary>
         [Fact]
         public void GameOverEscapeStepsBackToTheGarage()
         {
             using var game = new GameRun();
-            game.toRace();
+            game.toRace("TwoWay");
             crash();
             Assert.NotNull(Host.Find("GameOver"));
-            game.run("click Leaderboard", "key escape", "click Feedback");
+            game.run("click Leaderboard");
+            Assert.Equal("Ravi", text("TwoWayName1"));
+            Assert.Equal(PlayerPrefs.GetFloat("highscoretwoway").ToString("0.00"), text("TwoWayPlayerScore"));
+            game.run("key escape", "click Feedback");
             Assert.NotNull(Host.Find("FeedbackPanel"));
             Assert.Null(Host.Find("LeaderboardPanel"));
             game.run("key escape", "net off", "click Leaderboard");

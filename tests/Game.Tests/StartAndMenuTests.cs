@@ -211,7 +211,7 @@ namespace Game.Tests
             Assert.NotSame(Assert.IsType<RewardBasedVideoAdClient>(BuildRewardBasedVideoAdClient()), BuildRewardBasedVideoAdClient());
         }
 
-        /// <summary>Music: a menu track plays, the next when it ends; garage sounds at the effects volume.</summary>
+        /// <summary>Music: a menu track plays, the next when it ends; garage sounds at the effects volume, all printed.</summary>
         [Fact]
         public void MusicAndSoundEffectsPlay()
         {
@@ -221,9 +221,12 @@ namespace Game.Tests
             Assert.True(music.isPlaying);
             Assert.StartsWith("Menu Track", music.clip.name);
             Assert.Equal(settings.musicVolume, music.volume);
+            Assert.Contains("Music: " + music.clip.name + " at volume ", game.log);
+            int printed = game.log.Length;
             Host.Wait(music.clip.length - music.time + 0.5f);
             Assert.True(music.isPlaying);
             Assert.True(music.time < 0.5f);
+            Assert.Contains("Music: " + music.clip.name + " at volume ", game.log.Substring(printed));
             music.GetComponent<AudioPlayer>().play = false;
             game.run("frames 1");
             Assert.False(music.isPlaying);
@@ -233,10 +236,8 @@ namespace Game.Tests
             game.run("click PaintTab", "click PaintSlotButton#2");
             Assert.Equal("Click", effects.clip.name);
             Assert.Equal(0.4f, effects.volume);
-            game.run("click BuyPaint", "click ConfirmPaint");
-            Assert.Equal("Purchase", effects.clip.name);
-            game.run("click UpgradesTab", "click UpgradeSpeed");
-            Assert.Equal("Upgrade", effects.clip.name);
+            Assert.Contains("Sound: Purchase at volume 0.4", game.run("click BuyPaint", "click ConfirmPaint"));
+            Assert.Contains("Sound: Upgrade at volume 0.4", game.run("click UpgradesTab", "click UpgradeSpeed"));
         }
 
         /// <summary>Play Games boards: local best, rows fill, extra rows clear; a failure hides the dialog.</summary>

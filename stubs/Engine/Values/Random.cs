@@ -21,11 +21,7 @@ namespace UnityEngine
         /// </summary>
         public static int Range(int min, int max)
         {
-            if (min < max)
-                return generator.Next(min, max);
-            if (min > max)
-                return generator.Next(max + 1, min + 1);
-            return min;
+            return generator.Next(min, max);
         }
 
         /// <summary>

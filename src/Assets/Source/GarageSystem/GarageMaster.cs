@@ -102,6 +102,8 @@ namespace Assets.Source.GarageSystem
         public void OnDisable()
         {
             unsubscribe();
+            // The merchant's finalizer never runs while the buy events hold it.
+            if (garageMerchant != null) garageMerchant.unsubscribe();
         }
 
         // Use this for initialization
@@ -471,8 +473,8 @@ namespace Assets.Source.GarageSystem
 
         /// <summary>
         /// Runs whenever the paint, wheels or upgrades panel is enabled. It restores the stored car
-        /// and paint indices from PlayerPrefs, where a missing key reads as 0. The wheel set falls
-        /// back to 0 when the kept set is locked.
+        /// and paint indices from PlayerPrefs, where a missing key reads as 0. A locked stored paint
+        /// and a locked kept wheel set fall back to 0.
         /// </summary>
         void resetSelections(object val)
         {
@@ -499,8 +501,9 @@ namespace Assets.Source.GarageSystem
                 //Set the index on the first index if the current paint on locked state.
                 paintSelectionIndex = 0;
             }
-            //Set the paint index from which stored data manner.
-            paintSelectionIndex = (byte)(PlayerPrefs.GetInt("last_used_paint"));
+            //Otherwise set the paint index from the stored data.
+            else
+                paintSelectionIndex = (byte)(PlayerPrefs.GetInt("last_used_paint"));
             //"Stored Paint Is".
             Debug.Log("Stored Paint Is "+ paintSelectionIndex);
 

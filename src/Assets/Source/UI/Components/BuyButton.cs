@@ -26,7 +26,7 @@ namespace Assets.Source.UI.Components
         }
 
         /// <summary>
-        /// Sends the selected paint's specifications with the price the garage holds for it.
+        /// Sends the selected paint's specifications with their own price.
         /// </summary>
         public void OnPointerClick(PointerEventData eventData)
         {
@@ -35,7 +35,7 @@ namespace Assets.Source.UI.Components
                 byte index = GarageMaster.instance.paintSelectionIndex;
                 onBuyClicked(new object[] {
                     CarsResourcesContainer.instance.paintDataSlots[index].paintSpecs,
-                    GarageMaster.instance.selectedPaintPrice });
+                    CarsResourcesContainer.instance.paintDataSlots[index].paintSpecs.price });
             }
             else
                 Debug.LogWarning("No listeners found for event 'onBuyClicked'");

@@ -21,7 +21,7 @@ namespace Assets.Source.UI.Components
         }
 
         /// <summary>
-        /// Sends the selected car's slot with the price the garage holds for it.
+        /// Sends the selected car's slot with its own price.
         /// </summary>
         public void OnPointerClick(PointerEventData eventData)
         {
@@ -30,7 +30,7 @@ namespace Assets.Source.UI.Components
                 byte index = GarageMaster.instance.carSelectionIndex;
                 onBuyCarClick(new object[] {
                     CarsResourcesContainer.instance.carsDataSlots[index],
-                    GarageMaster.instance.selectedCarPrice });
+                    CarsResourcesContainer.instance.carsDataSlots[index].carSpecs.price });
             }
             else
                 Debug.LogWarning("No listeners found for event 'onBuyCarClick'");

@@ -278,6 +278,8 @@ namespace Assets.Source.UI.Master
         {
             if (pauseStatus)
             {
+                // Paused as by setPause, so the next Resume tap resumes.
+                _isPaused = true;
                 SettingsDataContainer.instance.soundEffectsVolume = 0f;
 
                 Debug.Log("Game Pausd " + pauseStatus);
