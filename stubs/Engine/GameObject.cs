@@ -140,7 +140,6 @@ namespace UnityEngine
     /// </summary>
     public class Behaviour : Component
     {
-        public bool enabled { get { return true; } }
     }
 
     /// <summary>

@@ -152,7 +152,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Sends a message to every script that is on (active and enabled), kept objects included.
+        /// Sends a message to every script that is on (active), kept objects included.
         /// </summary>
         internal static void broadcast(string message, params object[] args)
         {
