@@ -126,18 +126,19 @@ namespace Scenes
         /// </summary>
         private static void buildGameTypePanel(GameObject gameTypePanel, GameObject garagePanel, GameObject[] tabs)
         {
-            SceneKit.button("OneWay", gameTypePanel.transform, () => {
-                GameDataContainer.instance.gameType = GameDataContainer.GAME_TYPE.ONE_WAY;
-                gameTypePanel.SetActive(false);
-                showTab(tabs, tabs[0]);
-                garagePanel.SetActive(true);
-            });
-            SceneKit.button("TwoWay", gameTypePanel.transform, () => {
-                GameDataContainer.instance.gameType = GameDataContainer.GAME_TYPE.TWO_WAYS;
-                gameTypePanel.SetActive(false);
-                showTab(tabs, tabs[0]);
-                garagePanel.SetActive(true);
-            });
+            string[] names = { "OneWay", "TwoWay" };
+            GameDataContainer.GAME_TYPE[] types = { GameDataContainer.GAME_TYPE.ONE_WAY, GameDataContainer.GAME_TYPE.TWO_WAYS };
+
+            for (int i = 0; i < names.Length; i++)
+            {
+                GameDataContainer.GAME_TYPE type = types[i];
+                SceneKit.button(names[i], gameTypePanel.transform, () => {
+                    GameDataContainer.instance.gameType = type;
+                    gameTypePanel.SetActive(false);
+                    showTab(tabs, tabs[0]);
+                    garagePanel.SetActive(true);
+                });
+            }
         }
 
         /// <summary>
