@@ -44,14 +44,14 @@ namespace Game.Tests
             Assert.Equal("menu", Host.SceneName);
         }
 
-        /// <summary>Job 18: start saves and logs car and paint; the race car takes them; the garage reopens on them, a locked paint on 0, with one merchant.</summary>
+        /// <summary>Job 18: start saves and logs car and paint; the race car takes them; the garage reopens on them, a never-bought paint on 0, with one merchant.</summary>
         [Fact]
         public void StartRaceHandsTheChoiceToTheRace()
         {
             using var game = new GameRun();
             game.toGaragePanel("TwoWay");
-            string printed = game.run("click PaintTab", "frames 2", "click NextCar", "click PaintSlotButton#4",
-                                      "frames 10", "click StartRace", "wait 5");
+            string printed = game.run("click PaintTab", "frames 2", "click NextCar", "click PaintSlotButton#4", "frames 2",
+                                      "click BuyPaint", "click ConfirmPaint", "frames 10", "click StartRace", "wait 5");
             Assert.Equal(1, PlayerPrefs.GetInt("last_used_car"));
             Assert.Equal(3, PlayerPrefs.GetInt("last_used_paint"));
             Assert.Contains("Select Audi / Tap", printed);
@@ -61,6 +61,10 @@ namespace Game.Tests
             Assert.Equal(catalogue().paintDataSlots[3].paintObject.garagePaintColor,
                          player().GetComponent<MeshRenderer>().material.color);
 
+            game.run("click Pause", "click Cities", "wait 5", "click Delhi", "click OneWay", "frames 10");
+            Assert.Equal(3, GarageMaster.instance.paintSelectionIndex);
+
+            game.run("click PaintSlotButton#3", "frames 10", "click StartRace", "wait 5");
             printed = game.run("click Pause", "click Cities", "wait 5", "click Delhi", "click OneWay", "frames 10", "click BuyCar");
             Assert.Equal(1, GarageMaster.instance.carSelectionIndex);
             Assert.Equal(0, GarageMaster.instance.paintSelectionIndex);

@@ -49,7 +49,8 @@ namespace Assets.Source.GarageSystem
         }
 
         /// <summary>
-        /// One paint a paint slot under parent, named as its slot.
+        /// One paint a paint slot under parent, named as its slot, with the slot's lock state, so
+        /// the garage can restore a bought paint before it is selected.
         /// </summary>
         public List<GaragePaint> createPaintsObjects(Transform parent)
         {
@@ -59,7 +60,9 @@ namespace Assets.Source.GarageSystem
             for (int i = 0; i < paintSlots.Length; i++)
             {
                 GameObject paintObject = spawn(paintSlots[i].paintObject.garagePaintPrefab, parent, paintSlots[i].slotName);
-                paints.Add(paintObject.GetComponent<GaragePaint>());
+                GaragePaint paint = paintObject.GetComponent<GaragePaint>();
+                paint.isUnlocked = paintSlots[i].paintSpecs.isUnlocked;
+                paints.Add(paint);
             }
 
             return paints;
