@@ -39,9 +39,9 @@ public class AlsoPlay : MonoBehaviour
         if (req.error == null)
         {
             Debug.Log("No error");
-            Hashtable reqData = (Hashtable)MiniJSON.jsonDecode(req.text);
+            Hashtable reqData = MiniJSON.jsonDecode(req.text) as Hashtable;
 
-            Hashtable result = reqData["result"] as Hashtable;
+            Hashtable result = reqData != null ? reqData["result"] as Hashtable : null;
 
             if(result != null)
             {

@@ -5,6 +5,7 @@ using Prime31;
 using System.Collections.Generic;
 
 using System;
+using System.Globalization;
 using UnityEngine.UI;
 
 /// <summary>
@@ -120,10 +121,10 @@ public class InitializationScript : MonoBehaviour {
 			
 			Debug.Log("Product list received" + productList);
 			Prime31.Utils.logObject(productList);
-			// A null list means no prices were received, and the existing price strings stay in
-			// place. The currency code is read from the first product only, so all packs are
-			// assumed to share one currency.
-			if (productList != null) {
+			// A null or empty list means no prices were received, and the existing price strings
+			// stay in place. The currency code is read from the first product only, so all packs
+			// are assumed to share one currency.
+			if (productList != null && productList.Count > 0) {
 				dynamicCurrency = productList [0].currencyCode;
 				GameConstants.DynamicCurrencyCode = dynamicCurrency;
 
@@ -171,8 +172,8 @@ public class InitializationScript : MonoBehaviour {
 		// On a network or HTTP error nothing is changed, and only the error is logged.
 		if (req.error == null) {
 			
-			Hashtable reqData = (Hashtable)MiniJSON.jsonDecode (req.text);
-			Hashtable result = reqData ["result"] as Hashtable;
+			Hashtable reqData = MiniJSON.jsonDecode (req.text) as Hashtable;
+			Hashtable result = reqData != null ? reqData ["result"] as Hashtable : null;
 			// extras is looked up only when result exists. A response without "extras" still
 			// applies the interstitial timer.
 			Hashtable extras = result != null ? result ["extras"] as Hashtable : null;
@@ -297,8 +298,9 @@ public class InitializationScript : MonoBehaviour {
 					GameConstants.InterstitalTimer = interFreq;
 				}
 
-				// Every key read inside this block is expected to be present in extras, since each
-				// value is converted with ToString before parsing.
+				// Every integer key read inside this block is expected to be present in extras,
+				// since each such value is converted with ToString before parsing; an absent float
+				// key reads as empty and keeps its value.
 				if (extras != null) {
 					// The "rewarded_video" field feeds CoinPack_1. The remote key name and the
 					// constant name differ, so renaming either one must keep this pairing.
@@ -318,13 +320,13 @@ public class InitializationScript : MonoBehaviour {
 					if (coinPack_4_val) {
 						GameConstants.CoinPack_4 = coinPack_4;
 					}
-					// float.TryParse follows the device's current culture. For example, "1.5"
-					// parses as 1.5 where the decimal separator is a point.
-					bool oneWayMultiplyerf_val = float.TryParse(extras["one_way_multiplyer_f"].ToString().Trim(), out oneWayMultiplyerf);
+					// The floats are read with the invariant culture, so "1.5" parses as 1.5 whatever
+					// the device's decimal separator.
+					bool oneWayMultiplyerf_val = float.TryParse(Convert.ToString(extras["one_way_multiplyer_f"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out oneWayMultiplyerf);
 					if (oneWayMultiplyerf_val) {
 						GameConstants.OneWayMultiplyerF = oneWayMultiplyerf;
 					}
-					bool twoWayMultiplyerf_val = float.TryParse(extras["two_way_multiplyer_f"].ToString().Trim(), out twoWayMultiplyerf);
+					bool twoWayMultiplyerf_val = float.TryParse(Convert.ToString(extras["two_way_multiplyer_f"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out twoWayMultiplyerf);
 					if (twoWayMultiplyerf_val) {
 						GameConstants.TwoWayMultiplyerF = twoWayMultiplyerf;
 					}
@@ -344,120 +346,120 @@ public class InitializationScript : MonoBehaviour {
 					// There are 29 car multipliers, indexed 0 to 28, and each key maps to the
 					// GameConstants field with the same index. Adding a car means adding a key, a
 					// local and a guarded assignment.
-					bool car_0_Multiplyer_val = float.TryParse(extras["car_multiplyer_0"].ToString().Trim(), out carMultiplyer_0);
+					bool car_0_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_0"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_0);
 					if (car_0_Multiplyer_val) {
 						GameConstants.CarMultiplyer_0 = carMultiplyer_0;
 					}
 
-					bool car_1_Multiplyer_val = float.TryParse(extras["car_multiplyer_1"].ToString().Trim(), out carMultiplyer_1);
+					bool car_1_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_1"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_1);
 					if (car_1_Multiplyer_val) {
 						GameConstants.CarMultiplyer_1 = carMultiplyer_1;
 					}
-					bool car_2_Multiplyer_val = float.TryParse(extras["car_multiplyer_2"].ToString().Trim(), out carMultiplyer_2);
+					bool car_2_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_2"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_2);
 					if (car_2_Multiplyer_val) {
 						GameConstants.CarMultiplyer_2 = carMultiplyer_2;
 					}
-					bool car_3_Multiplyer_val = float.TryParse(extras["car_multiplyer_3"].ToString().Trim(), out carMultiplyer_3);
+					bool car_3_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_3"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_3);
 					if (car_3_Multiplyer_val) {
 						GameConstants.CarMultiplyer_3 = carMultiplyer_3;
 					}
-					bool car_4_Multiplyer_val = float.TryParse(extras["car_multiplyer_4"].ToString().Trim(), out carMultiplyer_4);
+					bool car_4_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_4"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_4);
 					if (car_4_Multiplyer_val) {
 						GameConstants.CarMultiplyer_4 = carMultiplyer_4;
 					}
-					bool car_5_Multiplyer_val = float.TryParse(extras["car_multiplyer_5"].ToString().Trim(), out carMultiplyer_5);
+					bool car_5_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_5"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_5);
 					if (car_5_Multiplyer_val) {
 						GameConstants.CarMultiplyer_5 = carMultiplyer_5;
 					}
-					bool car_6_Multiplyer_val = float.TryParse(extras["car_multiplyer_6"].ToString().Trim(), out carMultiplyer_6);
+					bool car_6_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_6"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_6);
 					if (car_6_Multiplyer_val) {
 						GameConstants.CarMultiplyer_6 = carMultiplyer_6;
 					}
-					bool car_7_Multiplyer_val = float.TryParse(extras["car_multiplyer_7"].ToString().Trim(), out carMultiplyer_7);
+					bool car_7_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_7"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_7);
 					if (car_7_Multiplyer_val) {
 						GameConstants.CarMultiplyer_7 = carMultiplyer_7;
 					}
-					bool car_8_Multiplyer_val = float.TryParse(extras["car_multiplyer_8"].ToString().Trim(), out carMultiplyer_8);
+					bool car_8_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_8"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_8);
 					if (car_8_Multiplyer_val) {
 						GameConstants.CarMultiplyer_8 = carMultiplyer_8;
 					}
-					bool car_9_Multiplyer_val = float.TryParse(extras["car_multiplyer_9"].ToString().Trim(), out carMultiplyer_9);
+					bool car_9_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_9"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_9);
 					if (car_9_Multiplyer_val) {
 						GameConstants.CarMultiplyer_9 = carMultiplyer_9;
 					}
-					bool car_10_Multiplyer_val = float.TryParse(extras["car_multiplyer_10"].ToString().Trim(), out carMultiplyer_10);
+					bool car_10_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_10"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_10);
 					if (car_10_Multiplyer_val) {
 						GameConstants.CarMultiplyer_10 = carMultiplyer_10;
 					}
-					bool car_11_Multiplyer_val = float.TryParse(extras["car_multiplyer_11"].ToString().Trim(), out carMultiplyer_11);
+					bool car_11_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_11"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_11);
 					if (car_11_Multiplyer_val) {
 						GameConstants.CarMultiplyer_11 = carMultiplyer_11;
 					}
-					bool car_12_Multiplyer_val = float.TryParse(extras["car_multiplyer_12"].ToString().Trim(), out carMultiplyer_12);
+					bool car_12_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_12"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_12);
 					if (car_12_Multiplyer_val) {
 						GameConstants.CarMultiplyer_12 = carMultiplyer_12;
 					}
-					bool car_13_Multiplyer_val = float.TryParse(extras["car_multiplyer_13"].ToString().Trim(), out carMultiplyer_13);
+					bool car_13_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_13"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_13);
 					if (car_13_Multiplyer_val) {
 						GameConstants.CarMultiplyer_13 = carMultiplyer_13;
 					}
-					bool car_14_Multiplyer_val = float.TryParse(extras["car_multiplyer_14"].ToString().Trim(), out carMultiplyer_14);
+					bool car_14_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_14"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_14);
 					if (car_14_Multiplyer_val) {
 						GameConstants.CarMultiplyer_14 = carMultiplyer_14;
 					}
-					bool car_15_Multiplyer_val = float.TryParse(extras["car_multiplyer_15"].ToString().Trim(), out carMultiplyer_15);
+					bool car_15_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_15"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_15);
 					if (car_15_Multiplyer_val) {
 						GameConstants.CarMultiplyer_15 = carMultiplyer_15;
 					}
-					bool car_16_Multiplyer_val = float.TryParse(extras["car_multiplyer_16"].ToString().Trim(), out carMultiplyer_16);
+					bool car_16_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_16"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_16);
 					if (car_16_Multiplyer_val) {
 						GameConstants.CarMultiplyer_16 = carMultiplyer_16;
 					}
-					bool car_17_Multiplyer_val = float.TryParse(extras["car_multiplyer_17"].ToString().Trim(), out carMultiplyer_17);
+					bool car_17_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_17"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_17);
 					if (car_17_Multiplyer_val) {
 						GameConstants.CarMultiplyer_17 = carMultiplyer_17;
 					}
-					bool car_18_Multiplyer_val = float.TryParse(extras["car_multiplyer_18"].ToString().Trim(), out carMultiplyer_18);
+					bool car_18_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_18"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_18);
 					if (car_18_Multiplyer_val) {
 						GameConstants.CarMultiplyer_18 = carMultiplyer_18;
 					}
-					bool car_19_Multiplyer_val = float.TryParse(extras["car_multiplyer_19"].ToString().Trim(), out carMultiplyer_19);
+					bool car_19_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_19"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_19);
 					if (car_19_Multiplyer_val) {
 						GameConstants.CarMultiplyer_19 = carMultiplyer_19;
 					}
-					bool car_20_Multiplyer_val = float.TryParse(extras["car_multiplyer_20"].ToString().Trim(), out carMultiplyer_20);
+					bool car_20_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_20"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_20);
 					if (car_20_Multiplyer_val) {
 						GameConstants.CarMultiplyer_20 = carMultiplyer_20;
 					}
-					bool car_21_Multiplyer_val = float.TryParse(extras["car_multiplyer_21"].ToString().Trim(), out carMultiplyer_21);
+					bool car_21_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_21"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_21);
 					if (car_21_Multiplyer_val) {
 						GameConstants.CarMultiplyer_21 = carMultiplyer_21;
 					}
-					bool car_22_Multiplyer_val = float.TryParse(extras["car_multiplyer_22"].ToString().Trim(), out carMultiplyer_22);
+					bool car_22_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_22"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_22);
 					if (car_22_Multiplyer_val) {
 						GameConstants.CarMultiplyer_22 = carMultiplyer_22;
 					}
-					bool car_23_Multiplyer_val = float.TryParse(extras["car_multiplyer_23"].ToString().Trim(), out carMultiplyer_23);
+					bool car_23_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_23"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_23);
 					if (car_23_Multiplyer_val) {
 						GameConstants.CarMultiplyer_23 = carMultiplyer_23;
 					}
-					bool car_24_Multiplyer_val = float.TryParse(extras["car_multiplyer_24"].ToString().Trim(), out carMultiplyer_24);
+					bool car_24_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_24"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_24);
 					if (car_24_Multiplyer_val) {
 						GameConstants.CarMultiplyer_24 = carMultiplyer_24;
 					}
-					bool car_25_Multiplyer_val = float.TryParse(extras["car_multiplyer_25"].ToString().Trim(), out carMultiplyer_25);
+					bool car_25_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_25"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_25);
 					if (car_25_Multiplyer_val) {
 						GameConstants.CarMultiplyer_25 = carMultiplyer_25;
 					}
-					bool car_26_Multiplyer_val = float.TryParse(extras["car_multiplyer_26"].ToString().Trim(), out carMultiplyer_26);
+					bool car_26_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_26"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_26);
 					if (car_26_Multiplyer_val) {
 						GameConstants.CarMultiplyer_26 = carMultiplyer_26;
 					}
-					bool car_27_Multiplyer_val = float.TryParse(extras["car_multiplyer_27"].ToString().Trim(), out carMultiplyer_27);
+					bool car_27_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_27"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_27);
 					if (car_27_Multiplyer_val) {
 						GameConstants.CarMultiplyer_27 = carMultiplyer_27;
 					}
-					bool car_28_Multiplyer_val = float.TryParse(extras["car_multiplyer_28"].ToString().Trim(), out carMultiplyer_28);
+					bool car_28_Multiplyer_val = float.TryParse(Convert.ToString(extras["car_multiplyer_28"], CultureInfo.InvariantCulture).Trim(), CultureInfo.InvariantCulture, out carMultiplyer_28);
 					if (car_28_Multiplyer_val) {
 						GameConstants.CarMultiplyer_28 = carMultiplyer_28;
 					}

@@ -165,9 +165,9 @@ public class InterstitialHandler : MonoBehaviour {
 
         // The counter goes up on every call, whether or not an ad is shown.
         YoyoImageCache.yoyoCounter++;
-        // An ad is shown only once the interval has passed. With an InterstitalTimer of 60, that
-        // means at least 60 s of counted time since the last reset.
-        if (interstitialTimeCount >= GameConstants.InterstitalTimer) {
+        // An ad is shown only once the interval has passed and an ad has loaded. With an
+        // InterstitalTimer of 60, that means at least 60 s of counted time since the last reset.
+        if (interstitialTimeCount >= GameConstants.InterstitalTimer && GameConstants.isInterstitalLoaded) {
             interstitialTimeCount = 0.0f;
 
             // The flag is cleared before the show call, so Start will request another ad.

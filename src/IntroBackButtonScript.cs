@@ -27,7 +27,9 @@ public class IntroBackButtonScript : MonoBehaviour
 
 	void Update ()
 	{
-		MoPub.showBanner(false);
+		// The banner stays shown while the exit prompt is open.
+		if (!exitPopUp.activeInHierarchy)
+			MoPub.showBanner(false);
 		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			// Escape closes settings first, then the exit prompt; with neither open it shows the

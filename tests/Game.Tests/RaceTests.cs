@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Assets.Source.Containers;
+using Assets.Source.DataControl.Components;
 using Assets.Source.DataControl.GameData;
 using Assets.Source.DataControl.Profile;
 using Assets.Source.DataControl.SettingsData;
@@ -11,6 +12,7 @@ using Assets.Source.GarageSystem;
 using Assets.Source.InputControl.Base;
 using Assets.Source.Vehicles.Base;
 using Assets.Source.Vehicles.TrafficCars;
+using TrafficRacerUtility;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -92,6 +94,15 @@ namespace Game.Tests
             Assert.Equal(speed, cars[0].carSpecs.speed);
             Assert.True(catalogue().paintDataSlots[1].paintSpecs.isUnlocked);
             Assert.Equal(0, catalogue().paintDataSlots[1].paintSpecs.price);
+
+            // A save from before the last wheel set and paint were added still loads.
+            game.run("quit");
+            var c = catalogue();
+            DataSerializer.WriteToBinaryFile(Path.Combine(game.savePath, "CarsData.dat"), new CarsDataObject(
+                c.carsDataSlots, c.wheelsDataSlots[..^1], c.paintDataSlots[..^1], c.vehicleCreator), false);
+            Assert.Contains("loaded <b>cars</b>", relaunch(game));
+            Assert.True(catalogue().carsDataSlots[1].carSpecs.isUnlocked);
+            Assert.True(catalogue().paintDataSlots[1].paintSpecs.isUnlocked);
         }
 
         /// <summary>Job 21: tilt by default, buttons after Controls; tilt steers; horn pulses.</summary>

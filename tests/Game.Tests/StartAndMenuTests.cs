@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using Assets.Source.Audio.Components;
@@ -72,16 +73,21 @@ namespace Game.Tests
             Assert.Equal(0.2f, settings.musicVolume, 3);
         }
 
-        /// <summary>Remote tuning: config fields replace their constants.</summary>
+        /// <summary>Remote tuning: config fields replace their constants, decimals read alike on a comma locale.</summary>
         [Fact]
         public void RemoteTuningReplacesConstants()
         {
-            using var game = new GameRun(edit(config, "\"car_cost_5\": 7500", "\"car_cost_5\": 8100"));
+            using var game = new GameRun(edit(config, "\"car_cost_5\": 7500", "\"car_cost_5\": 8100",
+                                              "\"two_way_multiplyer_f\": 1.5", "\"two_way_multiplyer_f\": \"2.5\""));
             GameConstants.CarCost_5 = 1;
             GameConstants.InterstitalTimer = 1;
-            game.run("frames 2");
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try { game.run("frames 2"); } finally { CultureInfo.CurrentCulture = culture; }
             Assert.Equal(8100, GameConstants.GetCarValues(5));
             Assert.Equal(60, GameConstants.InterstitalTimer);
+            Assert.Equal(2.5f, GameConstants.TwoWayMultiplyerF);
+            Assert.Equal(1.05f, GameConstants.CarMultiplyer_1);
         }
 
         /// <summary>Remote tuning: a bad field keeps its value, others change; no file: error logged, nothing changes.</summary>
@@ -121,6 +127,8 @@ namespace Game.Tests
                 ladder += "," + open();
             }
             Assert.Equal("Settings,,ExitPopUp,,ExitPopUp", ladder);
+            game.run("frames 2");
+            Assert.Equal("Banner shown", Regex.Match(game.log, "Banner (shown|hidden)", RegexOptions.RightToLeft).Value);
             Assert.Contains("OpenURL: market://details?id=com.ralnovan.highschooldt", game.run("click PromoLink"));
             Assert.Contains("Alert: No Internet", game.run("net off", "click PromoLink"));
             game.run("click Exit");

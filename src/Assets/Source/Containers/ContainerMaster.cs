@@ -23,7 +23,8 @@ namespace Assets.Source.Containers
         public void Awake()
         { 
             singleton();
-            intialize();
+            if (instance == this)
+                intialize();
         }
 
         /// <summary>

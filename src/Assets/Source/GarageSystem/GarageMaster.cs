@@ -518,19 +518,19 @@ namespace Assets.Source.GarageSystem
 
             for (int i = 0; i < garageCars.Count; i++)
             {
-                if (garageCars[carIndex].isUnlocked)
+                if (garageCars[i].isUnlocked)
                 {
                     //First initialize.
-                    garageCars[carIndex].setRandomPaint();
+                    garageCars[i].setRandomPaint();
                 }
             }
 
             for (int i = 0; i < garageCars.Count; i++)
             {
-                if (garageCars[carIndex].isUnlocked)
+                if (garageCars[i].isUnlocked)
                 {
                     //First initialize.
-                    garageCars[carIndex].setRandomPaint();
+                    garageCars[i].setRandomPaint();
                 }
             }
         }

@@ -96,12 +96,13 @@ namespace Assets.Source.DataControl.Components
         }
 
         /// <summary>
-        /// Unlike cars, this iterates over the live array's length, so a slot array longer than the
-        /// saved data throws. The byte index has the same limit of 255 entries.
+        /// This iterates over the slots that both the live array and the saved data hold, so a
+        /// slot added since the save keeps its asset values. The byte index has the same limit of
+        /// 255 entries.
         /// </summary>
         public void recreateWheelsDataSlots(ref WheelDataSlot[] wheelsDataSlotsRef)
         {
-            for (byte i = 0; i < wheelsDataSlotsRef.Length; i++)
+            for (byte i = 0; i < wheelsDataSlotsRef.Length && i < wheelsSpecifications.Length; i++)
             {
                 wheelsDataSlotsRef[i].wheelSpecs = wheelsSpecifications[i];
             }
@@ -125,12 +126,13 @@ namespace Assets.Source.DataControl.Components
         }
 
         /// <summary>
-        /// This iterates over the live array's length, so a slot array longer than the saved data
-        /// throws. The byte index wraps past 255 entries.
+        /// This iterates over the slots that both the live array and the saved data hold, so a
+        /// slot added since the save keeps its asset values. The byte index wraps past 255
+        /// entries.
         /// </summary>
         public void recreatePaintsDataSlots(ref PaintDataSlot[] paintsDataSlotsRef)
         {
-            for (byte i = 0; i < paintsDataSlotsRef.Length; i++)
+            for (byte i = 0; i < paintsDataSlotsRef.Length && i < paintsSpecification.Length; i++)
             {
                 paintsDataSlotsRef[i].paintSpecs = paintsSpecification[i];
             }
