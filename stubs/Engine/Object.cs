@@ -99,10 +99,10 @@ namespace UnityEngine
         {
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject root = original as GameObject ?? ((Component)original).gameObject;
-            var pairs = new List<Component>();
-            GameObject cloneRoot = cloneTree(root, null, map, pairs);
-            for (int i = 0; i < pairs.Count; i++)
-                copyFields(pairs[i], (Component)map[pairs[i]], map);
+            var originals = new List<Component>();
+            GameObject cloneRoot = cloneTree(root, null, map, originals);
+            for (int i = 0; i < originals.Count; i++)
+                copyFields(originals[i], (Component)map[originals[i]], map);
             cloneRoot.m_name = root.m_name + "(Clone)";
             cloneRoot.transform.position = position;
             cloneRoot.transform.rotation = rotation;
@@ -110,7 +110,7 @@ namespace UnityEngine
             return (Object)map[original];
         }
 
-        private static GameObject cloneTree(GameObject go, Transform parent, Dictionary<object, object> map, List<Component> pairs)
+        private static GameObject cloneTree(GameObject go, Transform parent, Dictionary<object, object> map, List<Component> originals)
         {
             var copy = new GameObject(go.m_name, false);
             copy.activeSelf = go.activeSelf;
@@ -120,7 +120,7 @@ namespace UnityEngine
                 var cc = (Component)Activator.CreateInstance(c.GetType(), true);
                 copy.attach(cc);
                 map[c] = cc;
-                pairs.Add(c);
+                originals.Add(c);
             }
             if (parent != null)
             {
@@ -128,7 +128,7 @@ namespace UnityEngine
                 parent.children.Add(copy.transform);
             }
             foreach (Transform child in go.transform.children)
-                cloneTree(child.gameObject, copy.transform, map, pairs);
+                cloneTree(child.gameObject, copy.transform, map, originals);
             return copy;
         }
 

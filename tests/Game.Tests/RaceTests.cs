@@ -22,7 +22,7 @@ namespace Game.Tests
 {
     public class RaceTests
     {
-        /// <summary>Job 10: pause and game-over buttons load scenes and log their source.</summary>
+        /// <summary>Pause and game-over buttons load scenes and log their source.</summary>
         [Fact]
         public void SceneChangesLoadAndLog()
         {
@@ -46,7 +46,7 @@ namespace Game.Tests
             Assert.Equal("menu", Host.SceneName);
         }
 
-        /// <summary>Job 18: start saves and logs car and paint; the race car takes them; the garage reopens on them, a never-bought paint on 0, with one merchant.</summary>
+        /// <summary>Start saves and logs car and paint; the race car takes them; the garage reopens on them, a never-bought paint on 0, with one merchant.</summary>
         [Fact]
         public void StartRaceHandsTheChoiceToTheRace()
         {
@@ -73,7 +73,7 @@ namespace Game.Tests
             Assert.Equal(2, printed.Split("ReceiveBuyRequest").Length);
         }
 
-        /// <summary>Job 20: purchases and upgrades reload; car prices follow GetCarValues.</summary>
+        /// <summary>Purchases and upgrades reload; car prices follow GetCarValues.</summary>
         [Fact]
         public void CatalogueComesBackAfterQuit()
         {
@@ -105,7 +105,7 @@ namespace Game.Tests
             Assert.True(catalogue().paintDataSlots[1].paintSpecs.isUnlocked);
         }
 
-        /// <summary>Job 21: tilt by default, buttons after Controls; tilt steers; horn pulses.</summary>
+        /// <summary>Tilt by default, buttons after Controls; tilt steers; horn pulses.</summary>
         [Fact]
         public void ControlsFollowTheChosenScheme()
         {
@@ -129,7 +129,7 @@ namespace Game.Tests
             Assert.Contains("Image Left", game.run("show"));
         }
 
-        /// <summary>Job 22: speed, traffic spawn, pool and horn; a crash ends and pays.</summary>
+        /// <summary>Speed, traffic spawn, pool and horn; a crash ends and pays.</summary>
         [Fact]
         public void RaceRunsUntilACrash()
         {
@@ -169,7 +169,7 @@ namespace Game.Tests
             Assert.Equal(score, profile().getHighestScore(GAME_TYPE.ONE_WAY));
         }
 
-        /// <summary>Job 23: the dashboard refreshes every 10 frames; the mode's best.</summary>
+        /// <summary>The dashboard refreshes every 10 frames; the mode's best.</summary>
         [Fact]
         public void DashboardRefreshesEveryTenFrames()
         {
@@ -193,7 +193,7 @@ namespace Game.Tests
             Assert.Equal("222.00", text("BestScore"));
         }
 
-        /// <summary>Job 24: pause stops time, mutes effects, shows the menu; resume undoes.</summary>
+        /// <summary>Pause stops time, mutes effects, shows the menu; resume undoes.</summary>
         [Fact]
         public void PauseStopsTimeAndMutesEffects()
         {
@@ -222,7 +222,7 @@ namespace Game.Tests
             Assert.Equal(1f, Time.timeScale);
         }
 
-        /// <summary>Job 25: the mode's leaderboard; Escape closes each game-over panel, then goes to the garage.</summary>
+        /// <summary>The mode's leaderboard; Escape closes each game-over panel, then goes to the garage.</summary>
         [Fact]
         public void GameOverEscapeStepsBackToTheGarage()
         {
@@ -248,7 +248,7 @@ namespace Game.Tests
             Assert.Equal(GARAGE_TYPE.GARAGE, garage());
         }
 
-        /// <summary>Job 26: camera trails the car; FPS colour bands; one ContainerMaster.</summary>
+        /// <summary>Camera trails the car; FPS colour bands; one ContainerMaster.</summary>
         [Fact]
         public void CameraFpsCounterAndOneContainerMaster()
         {
@@ -274,7 +274,7 @@ namespace Game.Tests
             Assert.Null(Host.Find("Containers#2"));
         }
 
-        /// <summary>Rule: saved data is created when missing, recreated when broken.</summary>
+        /// <summary>Saved data is created when missing, recreated when broken.</summary>
         [Fact]
         public void SavedDataIsRecreatedWhenMissingOrBroken()
         {
@@ -289,7 +289,7 @@ namespace Game.Tests
             Assert.Matches("(?s)loaded <b>profile</b>.*loaded <b>cars</b>", printed);
         }
 
-        /// <summary>Rule: button ramps rise and fall at the sensitivity, clamped each side.</summary>
+        /// <summary>Button ramps rise and fall at the sensitivity, clamped each side.</summary>
         [Fact]
         public void ButtonRampsRiseFallAndClamp()
         {
@@ -313,7 +313,7 @@ namespace Game.Tests
             Assert.Equal(-1f, control().driveInput, 4);
         }
 
-        /// <summary>Rule: tilt drive ramps clamp; steering follows the scaled tilt, smoothed.</summary>
+        /// <summary>Tilt drive ramps clamp; steering follows the scaled tilt, smoothed.</summary>
         [Fact]
         public void TiltRampsDriveAndSmoothsSteering()
         {
@@ -331,7 +331,7 @@ namespace Game.Tests
             Assert.Equal(0.25f * sensitivity, control().steerInput, 2);
         }
 
-        /// <summary>Rule: list ends give their only neighbour, the middle either one.</summary>
+        /// <summary>List ends give their only neighbour, the middle either one.</summary>
         [Fact]
         public void NearSpawnPointAtBothEndsOfTheList()
         {

@@ -288,7 +288,6 @@ namespace Game.Tests
             Assert.Contains("AchievementsManager Reached", game.log);
         }
 
-        /// <summary>A new process starts with an empty price list; InitializationScript throws on a fuller one.</summary>
         private static SettingsDataContainer settings { get { return SettingsDataContainer.instance; } }
 
         private static string text(string name) { return Host.Find(name).GetComponent<Text>().text; }
