@@ -64,12 +64,12 @@ public class AlsoPlay : MonoBehaviour
                         // here and ends the coroutine, so the slots after it are not loaded.
                         string campaignName = one["campaign"].ToString();
                         GameConstants.ALSO_PLAY_PROMO_1 = campaignName;
-                        WWW imageURL = new WWW(one["image_url"].ToString());
+                        WWW imageRequest = new WWW(one["image_url"].ToString());
                         // Images download one after another, so slot four waits for the first
                         // three.
-                        yield return imageURL;
+                        yield return imageRequest;
 
-                        promo_1.texture = imageURL.texture;
+                        promo_1.texture = imageRequest.texture;
                         // The click URL is stored only after its image has arrived.
                         clickURL_1 = one["click_url"].ToString();
                     }
@@ -78,10 +78,10 @@ public class AlsoPlay : MonoBehaviour
                     {
                         string campaignName = two["campaign"].ToString();
                         GameConstants.ALSO_PLAY_PROMO_2 = campaignName;
-                        WWW imageURL = new WWW(two["image_url"].ToString());
-                        yield return imageURL;
+                        WWW imageRequest = new WWW(two["image_url"].ToString());
+                        yield return imageRequest;
 
-                        promo_2.texture = imageURL.texture;
+                        promo_2.texture = imageRequest.texture;
                         clickURL_2 = two["click_url"].ToString();
 
                     }
@@ -90,10 +90,10 @@ public class AlsoPlay : MonoBehaviour
                     {
                         string campaignName = three["campaign"].ToString();
                         GameConstants.ALSO_PLAY_PROMO_3 = campaignName;
-                        WWW imageURL = new WWW(three["image_url"].ToString());
-                        yield return imageURL;
+                        WWW imageRequest = new WWW(three["image_url"].ToString());
+                        yield return imageRequest;
 
-                        promo_3.texture = imageURL.texture;
+                        promo_3.texture = imageRequest.texture;
                         clickURL_3 = three["click_url"].ToString();
 
                     }
@@ -102,10 +102,10 @@ public class AlsoPlay : MonoBehaviour
                     {
                         string campaignName = four["campaign"].ToString();
                         GameConstants.ALSO_PLAY_PROMO_4 = campaignName;
-                        WWW imageURL = new WWW(four["image_url"].ToString());
-                        yield return imageURL;
+                        WWW imageRequest = new WWW(four["image_url"].ToString());
+                        yield return imageRequest;
 
-                        promo_4.texture = imageURL.texture;
+                        promo_4.texture = imageRequest.texture;
                         clickURL_4 = four["click_url"].ToString();
 
                     }

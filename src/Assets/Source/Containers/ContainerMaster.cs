@@ -24,14 +24,14 @@ namespace Assets.Source.Containers
         { 
             singleton();
             if (instance == this)
-                intialize();
+                initialize();
         }
 
         /// <summary>
         /// Only logs missing references; it does not stop the object from being used with null
         /// containers.
         /// </summary>
-        private void intialize()
+        private void initialize()
         {
             if (triggersContainer == null)
             {

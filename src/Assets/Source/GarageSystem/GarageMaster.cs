@@ -121,7 +121,7 @@ namespace Assets.Source.GarageSystem
             //Spawn paints and retrieve models to a list.
             createPaints();
             //Reset garage counter.
-            initialzeCounter();
+            initializeCounter();
         }
 
         public void Update ()
@@ -173,7 +173,7 @@ namespace Assets.Source.GarageSystem
         /// <summary>
         /// Starts at the max, so the first refresh waits a full cycle.
         /// </summary>
-        void initialzeCounter() { counter = counterMax; }
+        void initializeCounter() { counter = counterMax; }
 
         void updateSelections()
         {

@@ -24,7 +24,7 @@ namespace Assets.Source.GarageSystem
 		private ushort initialUpgradePrice;
 		private ushort _speedUpgradePrice;
 		private ushort _handlingUpgradePrice;
-		private ushort _brakingingUpgradePrice;
+		private ushort _brakingUpgradePrice;
 		private object[] buyRequestData;
 		private ushort objectPrice;
 
@@ -63,8 +63,8 @@ namespace Assets.Source.GarageSystem
 		}
 
 		public ushort BrakingUpgradePrice {
-			get { return _brakingingUpgradePrice; }
-			private set {  _brakingingUpgradePrice = value; }
+			get { return _brakingUpgradePrice; }
+			private set {  _brakingUpgradePrice = value; }
 		}
 
         #endregion

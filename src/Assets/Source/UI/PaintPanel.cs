@@ -104,11 +104,11 @@ namespace Assets.Source.UI
         public override void spawnSlotButtons()
         {
             // The slot index is handed to the button as a byte, so indices above 255 would wrap.
-            byte counter = 0;
+            byte slotIndex = 0;
 
             for (int i = 0; i < paintSlotsObjects.Length; i++)
             {
-                counter = (byte)i;
+                slotIndex = (byte)i;
                 GameObject g = (GameObject)Instantiate(slotButton, Vector3.zero, Quaternion.identity);
 
                 g.name = "PaintSlotButton";
@@ -116,7 +116,7 @@ namespace Assets.Source.UI
                 // Buttons sit 80 units apart along x, e.g. slot 3 at x = 240.
                 g.transform.localPosition = new Vector3((80 * i), 0, 0);
 
-                g.GetComponent<PaintButton>().initializeButton(counter);
+                g.GetComponent<PaintButton>().initializeButton(slotIndex);
 
                 addButtons(g.GetComponent<Button>(), g.GetComponent<PaintButton>());
             }

@@ -111,18 +111,18 @@ namespace Assets.Source.DataControl.Components
         private PaintSpecifications[] createPaintsSpecifications(PaintDataSlot[] paintsDataSlots)
         {
             int PaintsDataSlotsLength = paintsDataSlots.Length;
-            PaintSpecifications[] WSs = new PaintSpecifications[PaintsDataSlotsLength];
+            PaintSpecifications[] PSs = new PaintSpecifications[PaintsDataSlotsLength];
 
             for (int i = 0; i < PaintsDataSlotsLength; i++)
             {
 
-                PaintSpecifications WS = new PaintSpecifications(paintsDataSlots[i].paintSpecs.isUnlocked,
+                PaintSpecifications PS = new PaintSpecifications(paintsDataSlots[i].paintSpecs.isUnlocked,
                                                                  paintsDataSlots[i].paintSpecs.price);
 
-                WSs[i] = WS;
+                PSs[i] = PS;
             }
 
-            return WSs;
+            return PSs;
         }
 
         /// <summary>

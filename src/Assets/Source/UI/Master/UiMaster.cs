@@ -51,7 +51,7 @@ namespace Assets.Source.UI.Master
         }
 		public void Awake()
 		{
-			initializeObejcts();
+			initializeObjects();
 		}
 		public void Start()
 		{
@@ -66,7 +66,7 @@ namespace Assets.Source.UI.Master
 		/// An empty panel list is only logged here. loadPanels still runs over the empty list, and
 		/// in that case nothing is hidden by the list loop.
 		/// </summary>
-		void initializeObejcts()
+		void initializeObjects()
 		{
 			if(panels.Count == 0)
 			{
@@ -129,9 +129,9 @@ namespace Assets.Source.UI.Master
 				// still being built cannot spawn a second one.
 				_wasPopUpPanelSpawned = true;
 
-				var popUpPanelFolder = UiDataContainer.instance.popUpAddCashPanel;  
-				var go = Instantiate(popUpPanelFolder, Vector3.zero, Quaternion.identity) as GameObject;
-				go.name = popUpPanelFolder.name;
+				var popUpPanelPrefab = UiDataContainer.instance.popUpAddCashPanel;  
+				var go = Instantiate(popUpPanelPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+				go.name = popUpPanelPrefab.name;
 				// Passing false keeps the prefab's local layout rather than preserving its world
 				// position, so the prompt lays out correctly inside the canvas.
 				go.GetComponent<RectTransform>().SetParent(rootPanel.transform, false);
