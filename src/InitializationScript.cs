@@ -285,7 +285,6 @@ public class InitializationScript : MonoBehaviour {
 				int carCost_27 = GameConstants.CarCost_27;
 				int carCost_28 = GameConstants.CarCost_28;
 
-				string feedBackButtonText = GameConstants.FeedbackButtonText;
 
 
 
@@ -720,11 +719,9 @@ public class InitializationScript : MonoBehaviour {
 
 					// Unlike the numeric values, the feedback texts are copied without validation
 					// or trimming, so whatever string the server sends is shown as it is.
-					string feedbackButtonText_string = extras ["feedback_button_text"].ToString ();
-					GameConstants.FeedbackButtonText = feedbackButtonText_string;
+					GameConstants.FeedbackButtonText = extras ["feedback_button_text"].ToString ();
 
-					string feedbackDefaultText_string = extras ["feedback_default_text"].ToString ();
-					GameConstants.FeedbackDefaultText = feedbackDefaultText_string;
+					GameConstants.FeedbackDefaultText = extras ["feedback_default_text"].ToString ();
 
 
 

@@ -262,7 +262,7 @@ namespace Assets.Source.GarageSystem
 				{
                     // The item is unlocked and its price set to 0 only after the cash has been
                     // taken. A failed payment leaves the item locked.
-                    index = (byte) GarageMaster.instance.paintSelectionIndex;
+                    index = GarageMaster.instance.paintSelectionIndex;
                     CarsResourcesContainer.instance.paintDataSlots[index].paintSpecs.isUnlocked = true;
 					CarsResourcesContainer.instance.paintDataSlots[index].paintSpecs.price = 0;
 					#region GA_LOG_EVENT_BUY
@@ -306,14 +306,14 @@ namespace Assets.Source.GarageSystem
 				// forwards paints and cars.
 				if (purchaseObj is WheelSpecifications)
 				{
-                    index = (byte) GarageMaster.instance.wheelsSelectionIndex;
+                    index = GarageMaster.instance.wheelsSelectionIndex;
                     CarsResourcesContainer.instance.wheelsDataSlots[index].wheelSpecs.isUnlocked = true;
                     CarsResourcesContainer.instance.wheelsDataSlots[index].wheelSpecs.price = 0;
 				}
 
 				if (purchaseObj is CarDataSlot)
 				{
-                    index = (byte) GarageMaster.instance.carSelectionIndex;
+                    index = GarageMaster.instance.carSelectionIndex;
                     CarsResourcesContainer.instance.carsDataSlots[index].carSpecs.isUnlocked = true;
                     CarsResourcesContainer.instance.carsDataSlots[index].carSpecs.price = 0;	
 

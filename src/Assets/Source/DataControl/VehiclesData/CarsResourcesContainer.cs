@@ -255,8 +255,7 @@ namespace Assets.Source.DataControl.VehiclesData
             foreach (var paintSlot in paintDataSlots)
             {
                 var garagePaint = paintSlot.paintObject.garagePaintPrefab.GetComponent<Assets.Source.GarageSystem.Components.GaragePaint>();
-                Color col = garagePaint.paintColor;
-                paintSlot.paintObject.garagePaintColor = col;
+                paintSlot.paintObject.garagePaintColor = garagePaint.paintColor;
             }
         }
 

@@ -64,7 +64,7 @@ namespace Assets.Source.DataControl.CarsData.Components
             }
             else if (speed < speedDefaultVal)
             {
-                this.speed = (ushort)speedDefaultVal;
+                this.speed = speedDefaultVal;
             }
             else
             {
@@ -77,7 +77,7 @@ namespace Assets.Source.DataControl.CarsData.Components
             }
             else if (handling < handlingDefaultVal)
             {
-                this.handling = (ushort)handlingDefaultVal;
+                this.handling = handlingDefaultVal;
             }
             else
             {
@@ -90,7 +90,7 @@ namespace Assets.Source.DataControl.CarsData.Components
             }
             else if (braking < brakingDefaultVal)
             {
-                this.braking = (ushort)brakingDefaultVal;
+                this.braking = brakingDefaultVal;
             }
             else
             {
